@@ -94,8 +94,6 @@ namespace CalneDor
         delegate void setLabelFontSizeDelegate(int size, FontStyle style, Label lbl);
         delegate void setComboBoxFontSizeDelegate(int size, ComboBox control);
         delegate void allignRichTextBoxDelegateValue(RichTextBox box);
-        delegate void setGridCellValueDelegate(DataGridViewCell cell, Object value);
-        delegate void setGridHeaderValudeDelegate(DataGridViewColumn cell, Object value);
         delegate void setGridColorValueDelegate(Color backColor, Color foreColor, DataGridView grid);
         delegate void setSingleLineGridIndexDelegate(DataGridView grid, int col);
         delegate void setMultiLineGridIndexDelegate(DataGridView grid, int row, int col);

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Reflection;
 using System.Text;
 using log4net;
-using AquaGauge;
 using SYVERIO.CalneDor;
 
 namespace CalneDor

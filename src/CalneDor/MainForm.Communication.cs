@@ -13,16 +13,6 @@ namespace CalneDor
 	partial class MainForm
 	{
 		/**
-		 * Logger
-		 */
-		private static readonly ILog logger = LogManager.GetLogger("root");
-
-		/**
-		 * Creates a lock
-		 */
-		private static object syncObject = new object();
-
-		/**
 		 * Load the subscriptions during the applicaiton initialization
 		 */
 		private void loadSubscriptions()

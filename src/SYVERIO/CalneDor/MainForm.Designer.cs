@@ -1,4 +1,4 @@
-namespace SYVERIO.CalneDor
+namespace CalneDor
 {
     partial class MainForm
     {

@@ -10,6 +10,7 @@ using Dx.SDK;
 using log4net;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
+using SYVERIO.CalneDor;
 using SYVERIO.CalneDor.Properties;
 using System;
 using System.ComponentModel;
@@ -25,7 +26,7 @@ using System.Windows.Forms;
 using ZedGraph;
 using Timer = System.Windows.Forms.Timer;
 
-namespace SYVERIO.CalneDor
+namespace CalneDor
 {
     public partial class MainForm : Form
     {
@@ -190,8 +191,8 @@ namespace SYVERIO.CalneDor
             toolTipCalibData.Active = enableToolTipToolStripMenuItem.Checked;
             toolTipRealTimeData.Active = enableToolTipToolStripMenuItem.Checked;
             // Saving the flag to user settings keeps the choice for the next run of the program.
-            Properties.Settings.Default.enableToolTip = enableToolTipToolStripMenuItem.Checked;
-            Properties.Settings.Default.Save();
+            global::SYVERIO.CalneDor.Properties.Settings.Default.enableToolTip = enableToolTipToolStripMenuItem.Checked;
+            global::SYVERIO.CalneDor.Properties.Settings.Default.Save();
         }
 
         private void dgFuel11Grid_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
@@ -264,8 +265,8 @@ namespace SYVERIO.CalneDor
                 byte[] data = System.Text.Encoding.UTF8.GetBytes(GetDeviceIDFromUI());
                 // The setting is saved before WriteDeviceID is called, so the number stays stored
                 // even if the write to the unit then throws.
-                Properties.Settings.Default.deviceID = GetDeviceIDFromUI();
-                Properties.Settings.Default.Save();
+                global::SYVERIO.CalneDor.Properties.Settings.Default.deviceID = GetDeviceIDFromUI();
+                global::SYVERIO.CalneDor.Properties.Settings.Default.Save();
                 ECUManager.Instance.WriteDeviceID(data);
             }
             catch (Exception  ex)

@@ -2,7 +2,6 @@
  * An empty borderless form that only runs its designer setup.
  */
 using System.Windows.Forms;
-using AquaGauge;
 using System.Drawing.Drawing2D;
 
 namespace SYVERIO.CalneDor {
