@@ -77,7 +77,7 @@ namespace SYVERIO.CalneDor
         /// compare a trimmed name case-sensitively, and a name not listed here gets 0 for both
         /// bounds.
         /// </summary>
-        public const string FUEL1_GRID_NAME = "dgFuel1Grid";
+        public const string FUEL1_GRID_NAME = "dgFuel11Grid";
         public const string IGNITION1_GRID_NAME = "dgIgnition1grid";
         public const string COOLANT_INJECTION_ENRICH_GRID_NAME = "dgCoolantInjectionEnrich";
         public const string COOLANT_IGNITION_COMP_GRID_NAME = "dgCoolantIgnitionComp";
