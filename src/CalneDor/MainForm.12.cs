@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Dx.SDK;
+using SYVERIO.CalneDor;
 
 namespace CalneDor
 {
@@ -103,6 +104,19 @@ namespace CalneDor
             {
                 setTextBoxValue(i < deviceID.Length ? deviceID[i].ToString() : "", boxes[i]);
             }
+        }
+
+        /// <summary>
+        /// Opens the AutoTune wizard on the map grid whose context menu was used.
+        /// </summary>
+        private void autoTuneToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
+            ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
+            DataGridView obj = (DataGridView)dataGrid.SourceControl;
+
+            AutoTuneWizard form = new AutoTuneWizard(obj);
+            form.ShowDialog();
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace CalneDor
             int  j = 1;
               foreach (DataGridViewRow row in dgIgnition1grid.Rows)
             {
-                  row.HeaderCell.Value = j++;
+                  row.HeaderCell.Value = (j++).ToString();
             }
            
         }
@@ -81,7 +81,7 @@ namespace CalneDor
             foreach (DataGridViewRow row in dgIgnition2grid.Rows)
             {
 
-                row.HeaderCell.Value = j++;
+                row.HeaderCell.Value = (j++).ToString();
             }
         }
 
@@ -92,7 +92,7 @@ namespace CalneDor
             foreach (DataGridViewRow row in dgIgnition3grid.Rows)
             {
 
-                row.HeaderCell.Value = j++;
+                row.HeaderCell.Value = (j++).ToString();
             }
         }
 
@@ -103,7 +103,7 @@ namespace CalneDor
             foreach (DataGridViewRow row in dgIgnition4grid.Rows)
             {
 
-                row.HeaderCell.Value = j++;
+                row.HeaderCell.Value = (j++).ToString();
             }
         }
 
@@ -114,7 +114,7 @@ namespace CalneDor
             dgFuel11Grid.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.AutoSizeToFirstHeader;
               for (int i = 0; i < 16; i++)
             {
-                  dgFuel11Grid.Rows[i].HeaderCell.Value = i;
+                  dgFuel11Grid.Rows[i].HeaderCell.Value = i.ToString();
             }
            
         }
@@ -124,7 +124,7 @@ namespace CalneDor
             dgFuel2Grid.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.AutoSizeToFirstHeader;
             for (int i = 0; i < 16; i++)
             {
-                dgFuel2Grid.Rows[i].HeaderCell.Value = i;
+                dgFuel2Grid.Rows[i].HeaderCell.Value = i.ToString();
             }
         }
 
@@ -133,7 +133,7 @@ namespace CalneDor
             dgFuel3Grid.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.AutoSizeToFirstHeader;
             for (int i = 0; i < 16; i++)
             {
-                dgFuel3Grid.Rows[i].HeaderCell.Value = i;
+                dgFuel3Grid.Rows[i].HeaderCell.Value = i.ToString();
             }
         }
 

@@ -227,7 +227,7 @@ namespace CalneDor
         /// </summary>
         private void toolstripRealtime_ButtonClick_1(object sender, EventArgs e)
         {
-            if (isConnected)
+            if (ecuConnected)
             {
                 if (!isRealtimeRunning)
                 {
@@ -281,7 +281,7 @@ namespace CalneDor
             try
             {
 
-                if (isConnected)
+                if (ecuConnected)
                 {
                     if (!isRealtimeRunning)
                     {
@@ -763,6 +763,13 @@ namespace CalneDor
 
                     if (yesNoBox == DialogResult.Yes)
                     {
+                        // The log that populateRealTime writes into sb is saved where the user picks.
+                        SaveFileDialog saveLogDialog = new SaveFileDialog();
+                        saveLogDialog.Filter = "Text Files (*.txt)|*.txt";
+                        if (saveLogDialog.ShowDialog() == DialogResult.OK)
+                        {
+                            File.WriteAllText(saveLogDialog.FileName, sb.ToString());
+                        }
                     }
 
 
