@@ -62,6 +62,7 @@ namespace CalneDor
             this.pastetoolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.copyToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.pasteToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.autoTuneToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuGrid = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.fuel1ContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.pbxConnect = new System.Windows.Forms.PictureBox();
@@ -643,7 +644,8 @@ namespace CalneDor
             this.decreaseByValueToolStripMenuItem1,
             this.setValueToolStripMenuItem1,
             this.copyToolStripMenuItem1,
-            this.pasteToolStripMenuItem1});
+            this.pasteToolStripMenuItem1,
+            this.autoTuneToolStripMenuItem});
             this.fuel1ContextMenu.Name = "fuel1ContextMenu";
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.openToolStripMenuItem,
@@ -796,6 +798,9 @@ namespace CalneDor
             this.pasteToolStripMenuItem1.Name = "pasteToolStripMenuItem1";
             this.pasteToolStripMenuItem1.Text = "P&aste";
             this.pasteToolStripMenuItem1.Click += new System.EventHandler(this.pasteToolStripMenuItem1_Click);
+            this.autoTuneToolStripMenuItem.Name = "autoTuneToolStripMenuItem";
+            this.autoTuneToolStripMenuItem.Text = "Auto &Tune...";
+            this.autoTuneToolStripMenuItem.Click += new System.EventHandler(this.autoTuneToolStripMenuItem_Click);
             this.metroTabControl1.Controls.Add(this.tabFuel1);
             this.metroTabControl1.Controls.Add(this.tabIgnition1);
             this.metroTabControl1.Controls.Add(this.tabFuel2);
@@ -3188,6 +3193,7 @@ namespace CalneDor
         private System.Windows.Forms.ToolStripMenuItem pastetoolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem copyToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem pasteToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem autoTuneToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip contextMenuGrid;
         private System.Windows.Forms.ContextMenuStrip fuel1ContextMenu;
         private System.Windows.Forms.PictureBox pbxConnect;

@@ -34,7 +34,7 @@ namespace CalneDor.Tests
                 Root = Path.GetDirectoryName(Root);
             }
             File.Delete(StatusFile);
-            var start = new ProcessStartInfo("bash", "stubs/ecu-device.sh " + Port) { WorkingDirectory = Root, UseShellExecute = false };
+            var start = new ProcessStartInfo("setsid", "bash -c 'exec stubs/ecu-device.sh " + Port + " > /tmp/ecu-device.log 2>&1'") { WorkingDirectory = Root, UseShellExecute = false };
             start.EnvironmentVariables["ECU_DEVICE_STATUS"] = StatusFile;
             device = Process.Start(start);
             Assert.True(WaitFor(() => File.Exists(StatusFile), 120000), "the device stand-in did not start");
@@ -51,17 +51,30 @@ namespace CalneDor.Tests
             });
 
             var shown = new ManualResetEvent(false);
+            Exception failure = null;
             var ui = new Thread(() =>
             {
-                log4net.Config.XmlConfigurator.Configure();
-                Form = new MainForm();
-                Form.Shown += (s, e) => shown.Set();
-                Application.Run(Form);
+                try
+                {
+                    log4net.Config.XmlConfigurator.Configure();
+                    Form = new MainForm();
+                    Application.Idle += (s, e) => shown.Set();
+                    Application.Run(Form);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                    shown.Set();
+                }
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
-            Assert.True(shown.WaitOne(60000), "the main window did not open");
+            if (!shown.WaitOne(60000) || failure != null)
+            {
+                Dispose();
+                Assert.Fail("the main window did not open: " + failure);
+            }
         }
 
         public void Dispose()
@@ -134,7 +147,7 @@ namespace CalneDor.Tests
             }
             OnUI(() => Get<ComboBox>("cmbPort").SelectedItem = Port);
             Click("btnConnect");
-            Assert.True(WaitFor(() => Text("txtConnectionStatus") == "Connected", 15000), "not connected: " + Status);
+            Assert.True(WaitFor(() => Text("txtConnectionStatus") == "Connected", 15000), "not connected: " + Status + " " + OnUI(() => string.Join(",", Get<ComboBox>("cmbPort").Items.Cast<object>()) + " sel=" + Get<ComboBox>("cmbPort").SelectedItem + " en=" + Get<Button>("btnRefreshPorts").Enabled + Get<Button>("btnRefreshPorts").CanSelect));
         }
 
         /// <summary>Reads the maps from the ECU through the read tile.</summary>
