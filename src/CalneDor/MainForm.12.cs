@@ -20,7 +20,18 @@ namespace CalneDor
             InitializeComponent();
             changeMyTheme();
             setDeviceIDToUI(global::SYVERIO.CalneDor.Properties.Settings.Default.deviceID);
+            enableToolTipToolStripMenuItem.Checked = global::SYVERIO.CalneDor.Properties.Settings.Default.enableToolTip;
+            toolTipCalibData.Active = enableToolTipToolStripMenuItem.Checked;
+            toolTipRealTimeData.Active = enableToolTipToolStripMenuItem.Checked;
             showSplashScreen();
+        }
+
+        /// <summary>
+        /// Lays the page out again for the new window size.
+        /// </summary>
+        private void MainForm_Resize(object sender, EventArgs e)
+        {
+            InteractivePage();
         }
 
         // Live data: the last frame, and the recorded and the imported frames for playback.

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using SYVERIO.CalneDor;
@@ -19,22 +20,17 @@ namespace CalneDor.Tests
     /// </summary>
     public sealed class ProgramFixture : IDisposable
     {
-        public const string Port = "/dev/ttyUSB0";
-        public readonly string StatusFile = Path.Combine(Path.GetTempPath(), "ecu-device-status.txt");
-        public readonly string Root;
+        public static readonly string Port = Environment.GetEnvironmentVariable("ECU_TEST_PORT") ?? "/dev/ttyUSB0";
+        public readonly string StatusFile = Path.Combine(Path.GetTempPath(), "ecu-device-status" + Port.Replace('/', '-') + ".txt");
+        public readonly string Root = Path.GetFullPath(Path.Combine(SourceFolder(), "..", ".."));
         public MainForm Form;
         public bool ModeSelectionAsked;
         private readonly Process device;
 
         public ProgramFixture()
         {
-            Root = Path.GetDirectoryName(typeof(ProgramFixture).Assembly.Location);
-            while (!File.Exists(Path.Combine(Root, "stubs", "ecu-device.sh")))
-            {
-                Root = Path.GetDirectoryName(Root);
-            }
             File.Delete(StatusFile);
-            var start = new ProcessStartInfo("setsid", "bash -c 'exec stubs/ecu-device.sh " + Port + " > /tmp/ecu-device.log 2>&1'") { WorkingDirectory = Root, UseShellExecute = false };
+            var start = new ProcessStartInfo("setsid", "bash -c 'exec stubs/ecu-device.sh " + Port + " > " + StatusFile + ".log 2>&1'") { WorkingDirectory = Root, UseShellExecute = false };
             start.EnvironmentVariables["ECU_DEVICE_STATUS"] = StatusFile;
             device = Process.Start(start);
             Assert.True(WaitFor(() => File.Exists(StatusFile), 120000), "the device stand-in did not start");
@@ -147,7 +143,7 @@ namespace CalneDor.Tests
             }
             OnUI(() => Get<ComboBox>("cmbPort").SelectedItem = Port);
             Click("btnConnect");
-            Assert.True(WaitFor(() => Text("txtConnectionStatus") == "Connected", 15000), "not connected: " + Status + " " + OnUI(() => string.Join(",", Get<ComboBox>("cmbPort").Items.Cast<object>()) + " sel=" + Get<ComboBox>("cmbPort").SelectedItem + " en=" + Get<Button>("btnRefreshPorts").Enabled + Get<Button>("btnRefreshPorts").CanSelect));
+            Assert.True(WaitFor(() => Text("txtConnectionStatus") == "Connected", 15000), "not connected: " + Status);
         }
 
         /// <summary>Reads the maps from the ECU through the read tile.</summary>
@@ -164,12 +160,12 @@ namespace CalneDor.Tests
         /// Waits on another thread for the next open form of type T and runs the answer on its thread,
         /// as the user answering the dialog would.
         /// </summary>
-        public static void Answer<T>(Action<T> answer) where T : Form
+        public static void Answer<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
         {
             new Thread(() =>
             {
                 T dialog = null;
-                WaitFor(() => (dialog = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible)) != null, 60000);
+                WaitFor(() => (dialog = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)))) != null, 60000);
                 if (dialog != null)
                 {
                     Thread.Sleep(200);
@@ -189,6 +185,23 @@ namespace CalneDor.Tests
                 }
                 Find<Button>(box).First(b => b.Visible && b.Text.Replace("&", "") == button).PerformClick();
             });
+        }
+
+        /// <summary>Answers the next open or save file dialog with the given path, as typed into it.</summary>
+        public static void AnswerFileDialog(string path)
+        {
+            Answer<Form>(form =>
+            {
+                const BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                object dialog = form.GetType().GetField("owner", hidden).GetValue(form);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", hidden).GetValue(dialog)).Text = path;
+                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", hidden).Invoke(dialog, new object[] { null, EventArgs.Empty });
+            }, form => form.GetType().Name == "DialogForm");
+        }
+
+        private static string SourceFolder([CallerFilePath] string path = "")
+        {
+            return Path.GetDirectoryName(path);
         }
 
         public static List<Form> OpenForms()
