@@ -2921,6 +2921,7 @@ namespace CalneDor
             this.cmbMapSelection.Name = "cmbMapSelection";
             this.cmbMapSelection.SelectedIndexChanged += new System.EventHandler(this.cmbMapSelection_SelectedIndexChanged);
             this.pictureBox2.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.pictureBox2.Image = global::SYVERIO.CalneDor.Properties.Resources.logo;
             this.pictureBox2.Name = "pictureBox2";
             this.pictureBox2.Size = new System.Drawing.Size(24, 24);
             this.pictureBox2.Click += new System.EventHandler(this.pictureBox2_Click);

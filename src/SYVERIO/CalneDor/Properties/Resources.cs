@@ -25,6 +25,14 @@ namespace SYVERIO.CalneDor.Properties
             get { return load("St"); }
         }
 
+        /// <summary>
+        /// The logo that links to the website.
+        /// </summary>
+        internal static Bitmap logo
+        {
+            get { return load("logo"); }
+        }
+
         private static Bitmap load(string name)
         {
             Stream stream = typeof(Resources).Assembly.GetManifestResourceStream("SYVERIO.CalneDor.Properties." + name + ".png");
