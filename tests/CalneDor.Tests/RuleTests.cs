@@ -41,6 +41,21 @@ namespace CalneDor.Tests
         }
 
         [Fact]
+        public void RepliesReachTheHandlersOfTheRunningCommand()
+        {
+            CommandResponseHandler handler = CommandResponseHandler.GetInstance();
+            var raised = new List<string>();
+            handler.writeSuccess += () => raised.Add("written");
+            handler.writeFailed += () => raised.Add("not written");
+            handler.ecuDataReceived += data => raised.Add("read " + data.Length);
+            handler.readData(new byte[] { CommandResponseHandler.writeAllCommand }, Command.write);
+            handler.readData(new byte[] { CommandResponseHandler.readAllCommand }, Command.write);
+            handler.readData(new byte[] { CommandResponseHandler.readAllCommand, 1, 2 }, Command.read);
+            handler.readData(new byte[] { CommandResponseHandler.writeAllCommand }, Command.realtime);
+            Assert.Equal(new[] { "written", "not written", "read 3" }, raised);
+        }
+
+        [Fact]
         public void GridBoundsFollowTheGridNames()
         {
             UIUtility utility = UIUtility.GetInstance();
