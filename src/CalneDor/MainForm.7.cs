@@ -749,6 +749,9 @@ namespace CalneDor
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // A settings box that fails its validation cancels the close; the window closes all
+            // the same, as everything below shuts it down.
+            e.Cancel = false;
             try
             {
                 // Realtime streaming is signalled to stop before the port is disconnected and the

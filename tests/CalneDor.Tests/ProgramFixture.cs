@@ -78,6 +78,7 @@ namespace CalneDor.Tests
             if (Form != null && !Form.IsDisposed)
             {
                 Form.BeginInvoke(new Action(Form.Close));
+                WaitFor(() => Form.IsDisposed, 10000);
             }
             Process.Start("kill", "-TERM " + device.Id).WaitForExit();
             device.WaitForExit(5000);
@@ -130,8 +131,21 @@ namespace CalneDor.Tests
         /// <summary>The device stand-in's own record of what it received.</summary>
         public Dictionary<string, string> Device()
         {
-            return File.ReadAllLines(StatusFile).Where(l => l.Contains("="))
-                .ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1));
+            Dictionary<string, string> status = null;
+            WaitFor(() =>
+            {
+                try
+                {
+                    status = File.ReadAllLines(StatusFile).Where(l => l.Contains("="))
+                        .ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1));
+                    return status.ContainsKey("proc2.rejected");
+                }
+                catch (IOException)
+                {
+                    return false;
+                }
+            }, 5000);
+            return status;
         }
 
         /// <summary>Connects through the connect tile unless connected, and waits for the device's reply.</summary>
