@@ -239,18 +239,20 @@ namespace SYVERIO.CalneDor
             try
             {
                 // A key missing from appSettings yields null, which loadScreen turns into an empty
-                // text box.
-                this.tpsExpression = ConfigurationManager.AppSettings["RT_TPS_FUNCTION"];
-                this.mapExpression = ConfigurationManager.AppSettings["RT_MAP_FUNCTION"];
-                this.airTempExpression = ConfigurationManager.AppSettings["RT_AIR_TEMP_FUNCTION"];
-                this.engineTempExpression = ConfigurationManager.AppSettings["RT_ENGINE_TEMP_FUNCTION"];
-                this.iginitionFinalExpression = ConfigurationManager.AppSettings["RT_IGNITION_FINAL_FUNCTION"];
-                this.injectionCorrectedExpression = ConfigurationManager.AppSettings["RT_INJECTION_CORR_FUNCTION"];
-                this.injectorDutyExpression = ConfigurationManager.AppSettings["RT_INJECTOR_DUTY_FUNCTION"];
+                // text box. The keys are read from the file that Save writes, since under Mono
+                // RefreshSection leaves ConfigurationManager.AppSettings as it was before the save.
+                KeyValueConfigurationCollection appSettings = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings;
+                this.tpsExpression = appSettings["RT_TPS_FUNCTION"]?.Value;
+                this.mapExpression = appSettings["RT_MAP_FUNCTION"]?.Value;
+                this.airTempExpression = appSettings["RT_AIR_TEMP_FUNCTION"]?.Value;
+                this.engineTempExpression = appSettings["RT_ENGINE_TEMP_FUNCTION"]?.Value;
+                this.iginitionFinalExpression = appSettings["RT_IGNITION_FINAL_FUNCTION"]?.Value;
+                this.injectionCorrectedExpression = appSettings["RT_INJECTION_CORR_FUNCTION"]?.Value;
+                this.injectorDutyExpression = appSettings["RT_INJECTOR_DUTY_FUNCTION"]?.Value;
                 // Boolean.Parse accepts "True" or "False" in any letter case. A missing or other
                 // value throws, so the catch runs and loadScreen is skipped, even though the
                 // formula fields have already been loaded.
-                this.isCustomFunctionEnabled = Boolean.Parse(ConfigurationManager.AppSettings["RT_ENABLE_CUSTOM_FUNCTION"]);
+                this.isCustomFunctionEnabled = Boolean.Parse(appSettings["RT_ENABLE_CUSTOM_FUNCTION"]?.Value);
 
                 loadScreen();
             }

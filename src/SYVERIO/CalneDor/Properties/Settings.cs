@@ -83,4 +83,18 @@ namespace SYVERIO.CalneDor.Properties {
             }
         }
     }
+    
+    /// <summary>
+    /// Under Mono, Save writes every setting that was not assigned in this run as empty, so each
+    /// one is assigned its own value first.
+    /// </summary>
+    internal sealed partial class Settings {
+        
+        public override void Save() {
+            foreach (global::System.Configuration.SettingsProperty property in this.Properties) {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+    }
 }
