@@ -714,15 +714,15 @@ namespace CalneDor
         }
         
         /// <summary>
-        /// Each sample is first shown in the live fields, then passed on to the chart queue and the
-        /// dial queue, so all three views get the same object.
+        /// Each sample is first shown in the live fields, then the reading shown (live or replayed)
+        /// is passed on to the chart queue and the dial queue, so all three views get the same object.
         /// </summary>
         private void realTimeQueue_QueueDequeued(object data)
         {
            stopwatch.Start();
             populateRealTime(data);
-            this.chartingQueue.Enqueue(data);
-            this.dialsQueue.Enqueue(data);
+            this.chartingQueue.Enqueue(this.data);
+            this.dialsQueue.Enqueue(this.data);
             stopwatch.Stop();        
             setLabelValue(stopwatch.Elapsed.ToString(), label104);
             // One timing line is kept for every sample, so timeElapsed keeps growing for as long

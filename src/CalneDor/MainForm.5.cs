@@ -53,17 +53,17 @@ namespace CalneDor
                 // set, the last block that assigns data wins. For example, with blnRecord and
                 // blnPlay both set, the reading just queued is shown only if it is the one
                 // dequeued.
-                if (blnPlay)
+                if (blnPlay && !blnReal)
                 {
                     // Replays the queue filled while recording, one reading per call. When the
                     // last reading is taken, live mode is switched back on, so the next call shows
-                    // readData again. Queue.Dequeue throws on an empty queue, and the catch below
+                    // readData again; blnPlay stays set until the playback clock (timer1_Tick)
+                    // reaches zero. Queue.Dequeue throws on an empty queue, and the catch below
                     // then reports "Error in Realtime data".
                     data = storeRealData.Dequeue();
                     if (storeRealData.Count == 0)
                     {
                         blnReal = true;
-                        blnPlay = false;
                     }
                 }
                 if (blnPlayStored)

@@ -329,6 +329,7 @@ namespace CalneDor
             ss = 0;
             mm = 0;
             storeRealData.Clear();
+            timer1.Enabled = true;
             label4.Text = "Record Time";
             blnReal = false;
             blnRecord = true;

@@ -17,6 +17,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Dx.SDK;
 
 namespace EcuDevice
 {
@@ -84,10 +85,10 @@ namespace EcuDevice
                 {
                     data.AddRange(buffer.Take(count));
                     byte[] frame;
-                    while ((frame = TakeFrame(data)) != null)
+                    while ((frame = Wire.TakeFrame(data)) != null)
                     {
                         byte[] reply = device.Answer(frame[0], frame.Skip(1).ToArray());
-                        byte[] bytes = Frame(frame[0], reply);
+                        byte[] bytes = Wire.Frame(frame[0], reply);
                         output.Write(bytes, 0, bytes.Length);
                         output.Flush();
                     }
@@ -361,57 +362,6 @@ namespace EcuDevice
                     p + 1, boot[p] ? 1 : 0, images[p], records[p], rejected[p]);
             }
             File.WriteAllText(statusPath, sb.ToString());
-        }
-
-        private static byte[] Frame(byte command, byte[] payload)
-        {
-            byte[] frame = new byte[payload.Length + 7];
-            frame[0] = 0x02;
-            frame[1] = command;
-            BitConverter.GetBytes(payload.Length).CopyTo(frame, 2);
-            payload.CopyTo(frame, 6);
-            frame[frame.Length - 1] = Sum(frame, payload.Length + 5);
-            return frame;
-        }
-
-        private static byte Sum(IList<byte> frame, int count)
-        {
-            int sum = 0;
-            for (int i = 1; i <= count; i++)
-            {
-                sum += frame[i];
-            }
-            return (byte)sum;
-        }
-
-        /// <summary>
-        /// Removes the first complete frame from the buffer and returns its command and payload, or
-        /// null while none is complete; stray bytes and frames with a wrong sum are skipped.
-        /// </summary>
-        private static byte[] TakeFrame(List<byte> data)
-        {
-            while (true)
-            {
-                int start = data.IndexOf(0x02);
-                data.RemoveRange(0, start < 0 ? data.Count : start);
-                if (data.Count < 7)
-                {
-                    return null;
-                }
-                int length = BitConverter.ToInt32(data.GetRange(2, 4).ToArray(), 0);
-                bool sane = length >= 0 && length < 1 << 24;
-                if (sane && data.Count < length + 7)
-                {
-                    return null;
-                }
-                if (sane && Sum(data, length + 5) == data[length + 6])
-                {
-                    byte[] frame = new[] { data[1] }.Concat(data.GetRange(6, length)).ToArray();
-                    data.RemoveRange(0, length + 7);
-                    return frame;
-                }
-                data.RemoveAt(0);
-            }
         }
     }
 }
