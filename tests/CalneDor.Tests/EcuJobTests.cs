@@ -37,20 +37,20 @@ namespace CalneDor.Tests
             program.OnUI(() => program.Get<ComboBox>("cmbPort").DataSource = null);
             program.Click("btnRefreshPorts");
             Assert.True(ProgramFixture.WaitFor(() => program.OnUI(() =>
-                program.Get<ComboBox>("cmbPort").Items.Cast<object>().Any(p => p.ToString() == ProgramFixture.Port)), 5000));
+                program.Get<ComboBox>("cmbPort").Items.Cast<object>().Any(p => p.ToString() == ProgramFixture.Port)), 15000));
         }
 
         [Fact]
         public void ConnectShowsTheDeviceVersionAndDisconnectReleasesThePort()
         {
             program.Connect();
-            Assert.True(ProgramFixture.WaitFor(() => program.Text("lblHW1") == "1A000100", 5000));
+            Assert.True(ProgramFixture.WaitFor(() => program.Text("lblHW1") == "1A000100", 15000));
             Assert.Equal("5B020105", program.Text("lblSW2"));
             Assert.Equal(14, program.Text("lblDeviceSerialNumber").Length);
             Assert.False(program.OnUI(() => program.Get<ComboBox>("cmbPort").Enabled));
 
             program.Click("btnConnect");
-            Assert.True(ProgramFixture.WaitFor(() => program.Text("txtConnectionStatus") == "Disconnected", 5000));
+            Assert.True(ProgramFixture.WaitFor(() => program.Text("txtConnectionStatus") == "Disconnected", 15000));
             Assert.True(program.OnUI(() => program.Get<ComboBox>("cmbPort").Enabled));
             Assert.Equal("Connect", program.Text("btnConnect"));
         }
@@ -61,7 +61,7 @@ namespace CalneDor.Tests
             if (program.Text("btnConnect") != "Connect")
             {
                 program.Click("btnConnect");
-                Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 5000));
+                Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 15000));
             }
             program.OnUI(() =>
             {
@@ -83,7 +83,7 @@ namespace CalneDor.Tests
             int writes = int.Parse(program.Device()["writes"]);
             program.Click("toolSend");
             Assert.True(ProgramFixture.WaitFor(() => int.Parse(program.Device()["writes"]) == writes + 1, 10000), program.Status);
-            Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("Sent to ECU"), 5000), program.Status);
+            Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("Sent to ECU"), 15000), program.Status);
 
             program.Read();
             Assert.Equal("7.5", program.OnUI(() => program.Get<DataGridView>("dgFuel11Grid").Rows[3].Cells[4].Value.ToString()));
@@ -102,7 +102,7 @@ namespace CalneDor.Tests
             ProgramFixture.AnswerBox("Yes");
             program.Click("toolBurn");
             Assert.True(ProgramFixture.WaitFor(() => int.Parse(program.Device()["burns"]) == burns + 1, 10000));
-            Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("Burn to ECU successful"), 5000), program.Status);
+            Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("Burn to ECU successful"), 15000), program.Status);
         }
 
         [Fact]

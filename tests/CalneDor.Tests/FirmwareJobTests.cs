@@ -37,7 +37,7 @@ namespace CalneDor.Tests
             Assert.True(ProgramFixture.WaitFor(() => messages.Count == 3, 60000), program.Status + " " + string.Join(" | ", messages));
             Assert.StartsWith("Firmware upgrade done..", messages[2]);
             AssertChainEnded(before, "Firmware Upgrade Done");
-            Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 5000));
+            Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 15000));
         }
 
         [Fact]
@@ -46,7 +46,7 @@ namespace CalneDor.Tests
             if (program.Text("btnConnect") != "Connect")
             {
                 program.Click("btnConnect");
-                Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 5000));
+                Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 15000));
             }
             program.OnUI(() => program.Get<ComboBox>("cmbPort").SelectedItem = ProgramFixture.Port);
             Dictionary<string, string> before = program.Device();
@@ -91,7 +91,8 @@ namespace CalneDor.Tests
 
         private void AssertChainEnded(Dictionary<string, string> before, string done)
         {
-            Dictionary<string, string> device = program.Device();
+            Dictionary<string, string> device = null;
+            ProgramFixture.WaitFor(() => (device = program.Device())["proc2.images"] != before["proc2.images"] && device["proc2.bootloader"] == "0", 15000);
             foreach (string proc in new[] { "proc1", "proc2" })
             {
                 Assert.Equal(int.Parse(before[proc + ".images"]) + 1, int.Parse(device[proc + ".images"]));

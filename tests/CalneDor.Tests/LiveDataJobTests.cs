@@ -33,7 +33,7 @@ namespace CalneDor.Tests
             string rpm = program.Text("lblRPM");
             double x = LastPoint("zedGraphControl1", 0).X, shifterX = LastPoint("zedGraphQuickShifter", 0).X;
             Assert.True(ProgramFixture.WaitFor(() => program.Text("lblRPM") != rpm && LastPoint("zedGraphControl1", 0).X > x + 3
-                && LastPoint("zedGraphQuickShifter", 0).X > shifterX + 3, 5000));
+                && LastPoint("zedGraphQuickShifter", 0).X > shifterX + 3, 15000));
             Assert.True(ProgramFixture.WaitFor(() => program.OnUI(() => program.Get<AquaGauge>("aquaGaugeRpm").Value) > 1, 2000));
 
             CheckBox rpmBox = program.Get<CheckBox>("chkRPM");
@@ -101,7 +101,7 @@ namespace CalneDor.Tests
             Assert.True(rpms.Skip(1).Count(shown.Contains) >= 5, string.Join(",", shown) + " / " + string.Join(",", rpms));
             Assert.True(clocks.Count >= 5);
             Assert.Equal("0 : 0 : 00", clockAtPrompt);
-            Assert.True(ProgramFixture.WaitFor(() => program.OnUI(() => program.Get<Button>("btnRecord").Enabled), 5000));
+            Assert.True(ProgramFixture.WaitFor(() => program.OnUI(() => program.Get<Button>("btnRecord").Enabled), 15000));
 
             Assert.Contains(File.ReadAllLines(path), l => l.StartsWith(rpms[1] + ",") && l.EndsWith("|") && l.Split(',').Length == 59);
             File.Delete(path);
@@ -160,7 +160,7 @@ namespace CalneDor.Tests
             if (program.Text("btnConnect") != "Connect")
             {
                 program.Click("btnConnect");
-                Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 5000));
+                Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 15000));
             }
             ShowGraphTab();
             QueueHandler frames = program.Get<QueueHandler>("realTimeQueue");

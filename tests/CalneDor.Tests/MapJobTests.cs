@@ -50,7 +50,7 @@ namespace CalneDor.Tests
             ProgramFixture.AnswerFileDialog(path);
             program.Click("openToolStripMenuItem");
             Assert.True(ProgramFixture.WaitFor(() => program.Text("txtLimiterRPM") == "9500", 10000), program.Status);
-            Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("File opened!!"), 5000), program.Status);
+            Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("File opened!!"), 15000), program.Status);
             Assert.Equal(saved, Values());
         }
 

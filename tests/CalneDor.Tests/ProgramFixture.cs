@@ -157,7 +157,7 @@ namespace CalneDor.Tests
             }
             OnUI(() => Get<ComboBox>("cmbPort").SelectedItem = Port);
             Click("btnConnect");
-            Assert.True(WaitFor(() => Text("txtConnectionStatus") == "Connected", 15000), "not connected: " + Status);
+            Assert.True(WaitFor(() => Text("txtConnectionStatus") == "Connected" && OnUI(() => Get<Control>("toolRecv").Enabled), 15000), "not connected: " + Status);
         }
 
         /// <summary>Reads the maps from the ECU through the read tile.</summary>

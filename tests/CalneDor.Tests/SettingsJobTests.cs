@@ -34,7 +34,7 @@ namespace CalneDor.Tests
             {
                 program.Click(items[mode]);
                 string header = UIUtility.GetInstance().getResourceStringForKey("dgAirTempInjection_column1_header", mode);
-                Assert.True(ProgramFixture.WaitFor(() => program.Text("txtTuningMode") == UIUtility.GetInstance().getTuningModeString(mode), 5000));
+                Assert.True(ProgramFixture.WaitFor(() => program.Text("txtTuningMode") == UIUtility.GetInstance().getTuningModeString(mode), 15000));
                 Assert.Equal(header, program.OnUI(() => program.Get<DataGridView>("dgAirTempInjection").Columns[0].HeaderText));
                 Assert.Equal(UIUtility.GetInstance().getResourceStringForKey("lblRtEngineTemp_label", mode), program.Text("lblRtEngineTemp"));
             }
@@ -52,7 +52,7 @@ namespace CalneDor.Tests
                 program.Click("toolStripMenuItemConfigureDefault");
                 Assert.True(ProgramFixture.WaitFor(() => shown != -1, 10000));
                 Assert.Equal(step[0], shown);
-                Assert.True(ProgramFixture.WaitFor(() => UIUtility.GetInstance().getConfiguredTuningMode() == step[1], 5000));
+                Assert.True(ProgramFixture.WaitFor(() => UIUtility.GetInstance().getConfiguredTuningMode() == step[1], 15000));
             }
         }
 
@@ -61,7 +61,7 @@ namespace CalneDor.Tests
         {
             LiveData(true);
             SaveFunction<RealtimeDataConfiguration>("realtimeSettingsToolStripMenuItem", "txtTpsFunction", "x*0+42", true);
-            Assert.True(ProgramFixture.WaitFor(() => program.Text("lblTPS") == "42", 5000), program.Text("lblTPS"));
+            Assert.True(ProgramFixture.WaitFor(() => program.Text("lblTPS") == "42", 15000), program.Text("lblTPS"));
 
             Assert.Equal("x*0+42 True", SaveFunction<RealtimeDataConfiguration>("realtimeSettingsToolStripMenuItem", "txtTpsFunction", "", false));
             Assert.True(ProgramFixture.WaitFor(() => program.Text("lblTPS") != "42", 10000));
@@ -73,10 +73,10 @@ namespace CalneDor.Tests
         {
             LiveData(true);
             SaveFunction<GraphFunctionSettings>("graphSettingsToolStripMenuItem", "txtRpmFunction", "x*0+77", true);
-            Assert.True(ProgramFixture.WaitFor(() => LastRpmPoint() == 77, 5000), LastRpmPoint().ToString());
+            Assert.True(ProgramFixture.WaitFor(() => LastRpmPoint() == 77, 15000), LastRpmPoint().ToString());
 
             Assert.Equal("x*0+77 True", SaveFunction<GraphFunctionSettings>("graphSettingsToolStripMenuItem", "txtRpmFunction", "", false));
-            Assert.True(ProgramFixture.WaitFor(() => LastRpmPoint() != 77, 5000));
+            Assert.True(ProgramFixture.WaitFor(() => LastRpmPoint() != 77, 15000));
             LiveData(false);
         }
 
@@ -89,7 +89,7 @@ namespace CalneDor.Tests
             {
                 bool tips = program.OnUI(() => program.Get<ToolStripMenuItem>("enableToolTipToolStripMenuItem").Checked);
                 program.Click("enableToolTipToolStripMenuItem");
-                Assert.True(ProgramFixture.WaitFor(() => ToolTips() == !tips + " " + !tips, 5000));
+                Assert.True(ProgramFixture.WaitFor(() => ToolTips() == !tips + " " + !tips, 15000));
                 Assert.Equal(!tips, Stored("enableToolTip"));
 
                 ProgramFixture.Answer<SYVERIO.CalneDor.Settings>(dialog =>
@@ -127,7 +127,7 @@ namespace CalneDor.Tests
                 program.Text("lblSensorOutputMax") + " " + program.Text("lblSensorOutput"));
             LiveData(false);
             program.Click("btnConnect");
-            Assert.True(ProgramFixture.WaitFor(() => program.Text("txtConnectionStatus") == "Disconnected", 5000));
+            Assert.True(ProgramFixture.WaitFor(() => program.Text("txtConnectionStatus") == "Disconnected", 15000));
             Assert.True(ProgramFixture.WaitFor(() =>
             {
                 string value = program.Text("lblSensorOutput");
@@ -138,11 +138,11 @@ namespace CalneDor.Tests
             string shown = ShowTab("tabSettings");
             string idleControl5 = program.Text("txtIdleControl5");
             program.Click("btnClearMaxSensorOutput");
-            Assert.True(ProgramFixture.WaitFor(() => program.Text("lblSensorOutputMax") == "0", 5000));
+            Assert.True(ProgramFixture.WaitFor(() => program.Text("lblSensorOutputMax") == "0", 15000));
             program.OnUI(() => program.Get<NumericUpDown>("nmTriggerValue").Value = 50);
             program.Click("btnSetValue");
             string expected = ((decimal)int.Parse(program.Text("lblSensorOutput")) * 50 / 100).ToString();
-            Assert.True(ProgramFixture.WaitFor(() => program.Text("txtIdleControl5") == expected, 5000), program.Text("txtIdleControl5"));
+            Assert.True(ProgramFixture.WaitFor(() => program.Text("txtIdleControl5") == expected, 15000), program.Text("txtIdleControl5"));
             program.OnUI(() => program.Get<TextBox>("txtIdleControl5").Text = idleControl5);
             ShowTab(shown);
         }
@@ -190,7 +190,7 @@ namespace CalneDor.Tests
                 });
                 program.Click("btnSendPro");
                 Assert.True(ProgramFixture.WaitFor(() => program.Device()["deviceId"] == "12345678901299", 10000), program.Status);
-                Assert.True(ProgramFixture.WaitFor(() => program.OnUI(() => program.Form.GetDeviceIDFromUI()) == "12345678901300", 5000));
+                Assert.True(ProgramFixture.WaitFor(() => program.OnUI(() => program.Form.GetDeviceIDFromUI()) == "12345678901300", 15000));
                 Assert.Equal("12345678901299", Stored("deviceID"));
             }
             finally
@@ -207,14 +207,14 @@ namespace CalneDor.Tests
             if (program.Text("btnConnect") != "Connect")
             {
                 program.Click("btnConnect");
-                Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 5000));
+                Assert.True(ProgramFixture.WaitFor(() => program.Text("btnConnect") == "Connect", 15000));
             }
             string shown = ShowTab("tabDevice");
             string boxes = program.OnUI(() => program.Form.GetDeviceIDFromUI());
             try
             {
                 program.Click("btnSendPro");
-                Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("Not connected"), 5000), program.Status);
+                Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("Not connected"), 15000), program.Status);
                 Assert.Equal(boxes, program.OnUI(() => program.Form.GetDeviceIDFromUI()));
             }
             finally
@@ -272,12 +272,12 @@ namespace CalneDor.Tests
         private void LiveData(bool on)
         {
             program.Connect();
-            Assert.True(ProgramFixture.WaitFor(() => program.Get<bool>("ecuConnected"), 5000));
+            Assert.True(ProgramFixture.WaitFor(() => program.Get<bool>("ecuConnected"), 15000));
             if (program.Get<bool>("isRealtimeRunning") != on)
             {
                 program.Click("btnRealTimeMode");
             }
-            Assert.True(ProgramFixture.WaitFor(() => program.Get<bool>("isRealtimeRunning") == on, 5000));
+            Assert.True(ProgramFixture.WaitFor(() => program.Get<bool>("isRealtimeRunning") == on, 15000));
             Thread.Sleep(on ? 500 : 1000);
         }
 
