@@ -8,16 +8,7 @@ dotnet build tests/CalneDor.Tests/CalneDor.Tests.csproj -c Release -v q -nologo
 dotnet build stubs/EcuDevice/EcuDevice.csproj -v q -nologo
 out=tests/CalneDor.Tests/bin/Release/net48
 cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/{xunit.console.exe,*.dll} "$out"
-# Mono's WinForms/GDI+ libraries now and then crash the runner natively (it ends by a signal):
-# the run is then made once more. Test failures are not run again.
-for try in 1 2; do
-    status=0
-    # The tests start from the program's config and the default user settings.
-    cp src/App.config "$out/xunit.console.exe.config"
-    rm -rf "$HOME/.local/share/.NET Foundation/xunit.console.exe_"*
-    xvfb-run -a mono "$out/xunit.console.exe" "$out/CalneDor.Tests.dll" -noappdomain -noshadow -parallel none "$@" || status=$?
-    [ "$status" -lt 128 ] && break
-    echo "the test runner ended by signal $((status - 128)); running the tests again"
-    pkill -f "stubs/ecu-device.sh" || true
-done
-exit "$status"
+# The tests start from the program's config and the default user settings.
+cp src/App.config "$out/xunit.console.exe.config"
+rm -rf "$HOME/.local/share/.NET Foundation/xunit.console.exe_"*
+xvfb-run -a mono "$out/xunit.console.exe" "$out/CalneDor.Tests.dll" -noappdomain -noshadow -parallel none "$@"

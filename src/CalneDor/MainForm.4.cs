@@ -719,6 +719,11 @@ namespace CalneDor
         /// </summary>
         private void realTimeQueue_QueueDequeued(object data)
         {
+            if (this.InvokeRequired)
+            {
+                Invoke(new DequeuHandler(realTimeQueue_QueueDequeued), new Object[] { data });
+                return;
+            }
            stopwatch.Start();
             populateRealTime(data);
             this.chartingQueue.Enqueue(this.data);
@@ -733,12 +738,22 @@ namespace CalneDor
 
         private void chartingQueue_QueueDequeued(object data)
         {
+            if (this.InvokeRequired)
+            {
+                BeginInvoke(new DequeuHandler(chartingQueue_QueueDequeued), new Object[] { data });
+                return;
+            }
             this.populateChart(data);
         }
 
         
         private void dialsQueue_QueueDequeued(object data)
         {
+            if (this.InvokeRequired)
+            {
+                BeginInvoke(new DequeuHandler(dialsQueue_QueueDequeued), new Object[] { data });
+                return;
+            }
             try
             {
                 RealTimeData realData = data as RealTimeData;

@@ -17,6 +17,11 @@ namespace CalneDor
         #region Communication Response handlers
         public void connectHandler(object response)
         {
+            if (this.InvokeRequired)
+            {
+                Invoke(new Action<object>(connectHandler), new Object[] { response });
+                return;
+            }
             try
             {
                 if (MainForm.logger.IsDebugEnabled)
