@@ -512,14 +512,19 @@ namespace Dx.SDK
                 finally
                 {
                     closed = true;
-                    if (reader != null)
+                    // A port that went away (device unplugged) may fail its close too; the link is gone either way.
+                    foreach (IDisposable port in new IDisposable[] { reader, writer, serial })
                     {
-                        reader.Dispose();
-                        writer.Dispose();
-                    }
-                    if (serial != null)
-                    {
-                        serial.Dispose();
+                        try
+                        {
+                            if (port != null)
+                            {
+                                port.Dispose();
+                            }
+                        }
+                        catch (IOException)
+                        {
+                        }
                     }
                 }
             }

@@ -52,7 +52,7 @@ namespace CalneDor.Tests
                 program.Click("toolStripMenuItemConfigureDefault");
                 Assert.True(ProgramFixture.WaitFor(() => shown != -1, 10000));
                 Assert.Equal(step[0], shown);
-                Assert.True(ProgramFixture.WaitFor(() => UIUtility.GetInstance().getConfiguredTuningMode() == step[1], 15000));
+                Assert.True(ProgramFixture.WaitFor(() => program.OnUI(() => UIUtility.GetInstance().getConfiguredTuningMode()) == step[1], 15000));
             }
         }
 
@@ -244,23 +244,30 @@ namespace CalneDor.Tests
             });
         }
 
-        /// <summary>A user setting as stored, read by a new settings instance.</summary>
-        private static object Stored(string name)
+        /// <summary>
+        /// A user setting as stored, read by a new settings instance. Files are read and written on
+        /// the window's thread, where the program saves them: under Mono a save that meets a reader
+        /// on another thread fails after emptying the file.
+        /// </summary>
+        private object Stored(string name)
         {
-            return ((ApplicationSettingsBase)Activator.CreateInstance(UserSettings.GetType(), true))[name];
+            return program.OnUI(() => ((ApplicationSettingsBase)Activator.CreateInstance(UserSettings.GetType(), true))[name]);
         }
 
         /// <summary>
         /// Puts the user settings back. Every one is set, as Mono stores the settings not set since
         /// the start as empty.
         /// </summary>
-        private static void Restore(object[] values)
+        private void Restore(object[] values)
         {
-            for (int i = 0; i < settingNames.Length; i++)
+            program.OnUI(() =>
             {
-                UserSettings[settingNames[i]] = values[i];
-            }
-            UserSettings.Save();
+                for (int i = 0; i < settingNames.Length; i++)
+                {
+                    UserSettings[settingNames[i]] = values[i];
+                }
+                UserSettings.Save();
+            });
         }
 
         private string ToolTips()
