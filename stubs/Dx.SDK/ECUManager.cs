@@ -512,7 +512,8 @@ namespace Dx.SDK
                 finally
                 {
                     closed = true;
-                    // A port that went away (device unplugged) may fail its close too; the link is gone either way.
+                    // A port that went away (device unplugged) may fail its close too; the link is
+                    // gone either way.
                     foreach (IDisposable port in new IDisposable[] { reader, writer, serial })
                     {
                         try
