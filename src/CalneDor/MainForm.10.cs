@@ -360,17 +360,16 @@ namespace CalneDor
                 return;
             }
             // Draw the background of the item.
-            if (e.State == DrawItemState.Selected)
+            if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
                 e.Graphics.FillRectangle(Brushes.Gray, e.Bounds);
-                e.Graphics.DrawString(((ComboBox)sender).Items[e.Index].ToString(), this.Font, new SolidBrush(
-                    this.ForeColor), e.Bounds);
+                using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                    e.Graphics.DrawString(((ComboBox)sender).Items[e.Index].ToString(), this.Font, brush, e.Bounds);
             }
             else
             {
                 e.Graphics.FillRectangle(Brushes.Purple, e.Bounds);
-                e.Graphics.DrawString(((ComboBox)sender).Items[e.Index].ToString(), this.Font, new SolidBrush(
-                    Color.White), e.Bounds);
+                e.Graphics.DrawString(((ComboBox)sender).Items[e.Index].ToString(), this.Font, Brushes.White, e.Bounds);
             }
         }
 

@@ -829,16 +829,19 @@ namespace CalneDor
 
         /// <summary>
         /// Any text other than "connected", ignoring case, is treated as disconnected. It flips the
-        /// button caption to Connect and disables the dependent controls through
-        /// ControlStateChange(false).
+        /// button caption to Connect, turns the status label red and disables the dependent
+        /// controls through ControlStateChange(false).
         /// </summary>
         public void setConnectionText(string msg)
         {
             if (txtConnectionStatus.InvokeRequired)
             {
+                // From another thread, the whole change is made on the UI thread through Invoke.
                 txtConnectionStatus.Invoke(new setTextDelegate(setConnectionText), new object[] { msg });
-                // In this branch, the text is set through Invoke and the rest of the changes are
-                // made right after it.
+            }
+            else
+            {
+                txtConnectionStatus.Text = msg;
                 if (msg.ToLower().Equals("connected"))
                 {
                     btnConnect.Text = "Disconnect";
@@ -848,26 +851,8 @@ namespace CalneDor
                 }
                 else
                 {
-                    txtConnectionStatus.Text = "Disconnected2";
                     btnConnect.Text = "Connect";
                     setLabelBackForeColor(Color.Red, Color.White, txtConnectionStatus);
-                    ControlStateChange(false);
-                }
-            }
-            else
-            {
-                // On the UI thread, only the label text, button caption and control states change;
-                // the label colours stay as they are.
-                txtConnectionStatus.Text = msg;
-                if (msg.ToLower().Equals("connected"))
-                {
-                    btnConnect.Text = "Disconnect";
-                    ControlStateChange(true);
-                }
-                else
-                {
-                    txtConnectionStatus.Text = "Disconnected3";
-                    btnConnect.Text = "Connect";                    
                     ControlStateChange(false);
                 }
             }

@@ -702,6 +702,13 @@ namespace CalneDor
                 {
                     setStatusBarMsg("Burning data to ECU...", false);
                     ECUData data = GetAllDataFromUI();
+                    // As in SendMethod, nothing is made permanent before a map is loaded or read,
+                    // or when a box fails to parse.
+                    if (!isMapLoaded || data == null)
+                    {
+                        setStatusBarMsg("Unable to send data to ECU", true);
+                        return;
+                    }
                     ECUManager.Instance.ECUBurn(data);
                     return;
                 }
@@ -723,6 +730,13 @@ namespace CalneDor
                 {
                     setStatusBarMsg("Locking and Burning data to ECU...", false);
                     ECUData data = GetAllDataFromUI();
+                    // As in SendMethod, nothing is made permanent before a map is loaded or read,
+                    // or when a box fails to parse.
+                    if (!isMapLoaded || data == null)
+                    {
+                        setStatusBarMsg("Unable to send data to ECU", true);
+                        return;
+                    }
                     ECUManager.Instance.ECULockBurn(data);
                     return;
                 }

@@ -180,12 +180,12 @@ namespace CalneDor
 
 		/// <summary>
 		/// Opens a map file and loads it into every table. The status bar reports a loader that
-		/// returns false, but not an exception.
+		/// returns false or throws.
 		/// </summary>
 		void OpenMapMethod()
 		{
-			// A failure from the dialog, a loader or populateReadData is only logged here. No
-			// status message is shown, so the user gets no feedback on an exception.
+			// A failure from the dialog, a loader or populateReadData is logged here and shown
+			// on the status bar like a loader that returns false.
 			try
 			{
 				DialogResult result = this.openFileDialog1.ShowDialog();
@@ -231,6 +231,7 @@ namespace CalneDor
 				{
 					logger.Error("Error in open file", ex);
 				}
+				this.setStatusBarMsg("Error reading file!!", true);
 			}
 		}
 
@@ -843,7 +844,7 @@ namespace CalneDor
 					this.errorProvider1.SetError(sender as TextBox, "Please enter a numeric value");
 					e.Cancel = true;
 				}
-				else if (intData < 0 || intData > 200)
+				else if (intData < 0 || intData > 100)
 				{
 					this.errorProvider1.SetError(sender as TextBox, "Please enter a value between 0 and 100");
 					e.Cancel = true;
@@ -872,7 +873,7 @@ namespace CalneDor
 					this.errorProvider1.SetError(sender as TextBox, "Please enter a numeric value");
 					e.Cancel = true;
 				}
-				else if (intData < 0 || intData > 200)
+				else if (intData < 0 || intData > 50)
 				{
 					this.errorProvider1.SetError(sender as TextBox, "Please enter a value between 0 and 50");
 					e.Cancel = true;

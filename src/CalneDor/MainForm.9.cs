@@ -734,7 +734,7 @@ namespace CalneDor
                     ss = ss - 1;
                     ms = 10;
                 }
-                else
+                else if (mm > 0)
                 {
                     mm = mm - 1; ;
                     ms = 10;

@@ -1258,7 +1258,7 @@ namespace CalneDor
             this.lblAcOnIgnitionTrim.AutoSize = true;
             this.lblAcOnIgnitionTrim.Name = "lblAcOnIgnitionTrim";
             this.txtACIgnitionTrim1.Name = "txtACIgnitionTrim1";
-            this.toolTipCalibData.SetToolTip(this.txtACIgnitionTrim1, "0 to 200");
+            this.toolTipCalibData.SetToolTip(this.txtACIgnitionTrim1, "0 to 50");
             this.txtACIgnitionTrim1.Validating += new System.ComponentModel.CancelEventHandler(this.txtACIgnitionTrim_Validating);
             this.lblAcOnIgnitionTrimSuffix.AutoSize = true;
             this.lblAcOnIgnitionTrimSuffix.Name = "lblAcOnIgnitionTrimSuffix";

@@ -448,6 +448,7 @@ namespace CalneDor
             AboutBox ab = new AboutBox();
             // The about box is modal, so the main form takes no input until it closes.
             ab.ShowDialog(); 
+            ab.Dispose();
         }
 
         private void tabMain_SelectedIndexChanged(object sender, EventArgs e)
@@ -546,7 +547,7 @@ namespace CalneDor
             foreach (DataGridViewRow dr in dgIgnition4grid.Rows)
             {
                 if (!dr.IsNewRow)
-                    dr.HeaderCell.Value = ri--.ToString();
+                    dr.HeaderCell.Value = rowHeaderValue[--ri].ToString();
             }
         }
     }

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SYVERIO.CalneDor;
 using Xunit;
@@ -29,6 +32,7 @@ namespace CalneDor.Tests
             Assert.Equal(UIUtility.GetInstance().getResourceStringForKey("dgCoolantInjectionEnrich_column1_header", 1),
                 program.OnUI(() => program.Get<DataGridView>("dgCoolantInjectionEnrich").Columns[0].HeaderText));
             Assert.Equal(16, program.OnUI(() => program.Get<DataGridView>("dgFuel11Grid").Rows.Count));
+            Assert.Equal(Headers("dgIgnition3grid"), Headers("dgIgnition4grid"));
         }
 
         [Fact]
@@ -48,6 +52,7 @@ namespace CalneDor.Tests
             Assert.Equal("5B020105", program.Text("lblSW2"));
             Assert.Equal(14, program.Text("lblDeviceSerialNumber").Length);
             Assert.False(program.OnUI(() => program.Get<ComboBox>("cmbPort").Enabled));
+            Assert.Equal(Color.ForestGreen, program.OnUI(() => program.Get<Control>("txtConnectionStatus").BackColor));
 
             program.Click("btnConnect");
             Assert.True(ProgramFixture.WaitFor(() => program.Text("txtConnectionStatus") == "Disconnected", 15000));
@@ -71,7 +76,7 @@ namespace CalneDor.Tests
             });
             program.Click("btnConnect");
             Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("ttyNOTHING"), 10000), program.Status);
-            Assert.StartsWith("Disconnected", program.Text("txtConnectionStatus"));
+            Assert.Equal("Disconnected", program.Text("txtConnectionStatus"));
             program.Click("btnRefreshPorts");
         }
 
@@ -87,6 +92,8 @@ namespace CalneDor.Tests
 
             program.Read();
             Assert.Equal("7.5", program.OnUI(() => program.Get<DataGridView>("dgFuel11Grid").Rows[3].Cells[4].Value.ToString()));
+            Assert.True(Refused("txtACIgnitionTrim1", "120"));
+            Assert.False(Refused("txtACIgnitionTrim1", "50"));
         }
 
         [Fact]
@@ -94,6 +101,8 @@ namespace CalneDor.Tests
         {
             program.Read();
             int burns = int.Parse(program.Device()["burns"]);
+            NothingIsMadePermanentWithABoxThatFailsToParse("toolBurn");
+            Assert.Equal(burns, int.Parse(program.Device()["burns"]));
             ProgramFixture.AnswerBox("No");
             program.Click("toolBurn");
             System.Threading.Thread.Sleep(2000);
@@ -109,6 +118,9 @@ namespace CalneDor.Tests
         public void LockAndBurnLocksTheEcuUntilTheNextSend()
         {
             program.Read();
+            int lockBurns = int.Parse(program.Device()["lockBurns"]);
+            NothingIsMadePermanentWithABoxThatFailsToParse("toolLockBurn");
+            Assert.Equal(lockBurns, int.Parse(program.Device()["lockBurns"]));
             ProgramFixture.AnswerBox("Yes");
             program.Click("toolLockBurn");
             Assert.True(ProgramFixture.WaitFor(() => program.Device()["locked"] == "1", 10000), program.Status);
@@ -122,6 +134,40 @@ namespace CalneDor.Tests
             program.OnUI(() => program.Get<CheckBox>("chkReadLock").Checked = false);
             program.Click("toolSend");
             Assert.True(ProgramFixture.WaitFor(() => program.Device()["locked"] == "0", 10000), program.Status);
+        }
+
+        /// <summary>Confirms the burn tile with a calibration box emptied; the ECU image is refused.</summary>
+        private void NothingIsMadePermanentWithABoxThatFailsToParse(string tile)
+        {
+            string before = program.Text("txtACIgnitionTrim1");
+            program.OnUI(() => program.Get<Control>("txtACIgnitionTrim1").Text = "");
+            ProgramFixture.AnswerBox("Yes");
+            program.Click(tile);
+            Assert.True(ProgramFixture.WaitFor(() => program.Status.Contains("Unable to send data to ECU"), 10000), program.Status);
+            System.Threading.Thread.Sleep(2000);
+            program.OnUI(() => program.Get<Control>("txtACIgnitionTrim1").Text = before);
+        }
+
+        /// <summary>Types the text into the box and leaves it, as the user would; true when the box refuses it.</summary>
+        private bool Refused(string name, string text)
+        {
+            return program.OnUI(() =>
+            {
+                TextBox box = program.Get<TextBox>(name);
+                string before = box.Text;
+                MethodInfo leave = typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic);
+                var typed = new CancelEventArgs();
+                box.Text = text;
+                leave.Invoke(box, new object[] { typed });
+                box.Text = before;
+                leave.Invoke(box, new object[] { new CancelEventArgs() });
+                return typed.Cancel;
+            });
+        }
+
+        private string[] Headers(string grid)
+        {
+            return program.OnUI(() => program.Get<DataGridView>(grid).Rows.Cast<DataGridViewRow>().Select(r => (string)r.HeaderCell.Value).ToArray());
         }
     }
 }

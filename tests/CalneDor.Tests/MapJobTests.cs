@@ -106,10 +106,15 @@ namespace CalneDor.Tests
         public void AutoTuneRescalesTheSelectedCellsByExistingOverTargetAfr()
         {
             DataGridView grid = Select("dgFuel11Grid", 50m, 20m);
+            ProgramFixture.Answer<Form>(box => ProgramFixture.Find<Button>(box).First(b => b.Text == "OK").PerformClick(),
+                box => box.GetType().Name == "MessageBoxForm");
             ProgramFixture.Answer<AutoTuneWizard>(wizard =>
             {
                 ProgramFixture.Find<TextBox>(wizard).First(t => t.Name == "txtAfr").Text = "14";
                 ProgramFixture.Find<Button>(wizard).First(b => b.Name == "btnAFRNext").PerformClick();
+                // A target of 0 is refused with a message, and the wizard stays on its step.
+                ProgramFixture.Find<TextBox>(wizard).First(t => t.Name == "txtTargerAfr").Text = "0";
+                ProgramFixture.Find<Button>(wizard).First(b => b.Name == "btnTargerNext").PerformClick();
                 ProgramFixture.Find<TextBox>(wizard).First(t => t.Name == "txtTargerAfr").Text = "12.5";
                 ProgramFixture.Find<Button>(wizard).First(b => b.Name == "btnTargerNext").PerformClick();
             });

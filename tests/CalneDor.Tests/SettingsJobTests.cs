@@ -63,6 +63,15 @@ namespace CalneDor.Tests
             SaveFunction<RealtimeDataConfiguration>("realtimeSettingsToolStripMenuItem", "txtTpsFunction", "x*0+42", true);
             Assert.True(ProgramFixture.WaitFor(() => program.Text("lblTPS") == "42", 15000), program.Text("lblTPS"));
 
+            // Without the enable switch stored, the dialog still shows the stored formulas.
+            program.OnUI(() =>
+            {
+                Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                config.AppSettings.Settings.Remove("RT_ENABLE_CUSTOM_FUNCTION");
+                config.Save();
+            });
+            Assert.Equal("x*0+42 False", SaveFunction<RealtimeDataConfiguration>("realtimeSettingsToolStripMenuItem", "txtTpsFunction", "x*0+42", true));
+
             Assert.Equal("x*0+42 True", SaveFunction<RealtimeDataConfiguration>("realtimeSettingsToolStripMenuItem", "txtTpsFunction", "", false));
             Assert.True(ProgramFixture.WaitFor(() => program.Text("lblTPS") != "42", 10000));
             LiveData(false);

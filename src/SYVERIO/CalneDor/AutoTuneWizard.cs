@@ -82,7 +82,8 @@ namespace SYVERIO.CalneDor
             {
                 decimal result;
                 bool parsed = decimal.TryParse(txtTargerAfr.Text, out result);
-                if (parsed)
+                // A target of 0 is refused like text, as every cell is divided by it.
+                if (parsed && result != 0)
                 {
                     this.targetAfr = result;
 
@@ -97,13 +98,13 @@ namespace SYVERIO.CalneDor
                 else
                 {
                     MessageBox.Show("Please enter a numeric value");
-                    txtAfr.Focus();
+                    txtTargerAfr.Focus();
                 }
             }
             else
             {
                 MessageBox.Show("Please enter a numeric value for existing AFR");
-                txtAfr.Focus();
+                txtTargerAfr.Focus();
             }
         }
 
@@ -116,8 +117,7 @@ namespace SYVERIO.CalneDor
             if (cell != null && cell.Value != null && decimal.TryParse( cell.Value.ToString(), out value))
             {
                 // Multiplies before dividing. For example, 50 × 14.0 / 12.5 = 56.0, and 50 × 13.2
-                // / 14.7 = 44.897…, which rounds to 44.9. A target of 0 makes this division throw
-                // DivideByZeroException.
+                // / 14.7 = 44.897…, which rounds to 44.9. TargetAfrNext never passes a target of 0.
                 decimal result = value * this.existingAfr / this.targetAfr;
                 // Decimal.Round uses banker's rounding, so 44.85 becomes 44.8 and 44.95 becomes
                 // 45.0.

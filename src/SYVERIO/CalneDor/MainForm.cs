@@ -127,6 +127,7 @@ namespace CalneDor
             OpenForm openForm = new OpenForm();
             // ShowDialog is modal, so this handler does not return until the dialog is closed.
             openForm.ShowDialog();
+            openForm.Dispose();
         }
 
 

@@ -142,7 +142,7 @@ namespace SYVERIO.CalneDor
                 configuration.AppSettings.Settings.Remove("RT_INJECTOR_DUTY_FUNCTION");
                 configuration.AppSettings.Settings.Add("RT_INJECTOR_DUTY_FUNCTION", injectorDutyExpression);
 
-                // bool.ToString writes "True" or "False", which Boolean.Parse in
+                // bool.ToString writes "True" or "False", which Boolean.TryParse in
                 // loadFromConfiguration accepts when the dialog is next opened.
                 isCustomFunctionEnabled = cbEnableFunctions.Checked;
                 configuration.AppSettings.Settings.Remove("RT_ENABLE_CUSTOM_FUNCTION");
@@ -249,10 +249,9 @@ namespace SYVERIO.CalneDor
                 this.iginitionFinalExpression = appSettings["RT_IGNITION_FINAL_FUNCTION"]?.Value;
                 this.injectionCorrectedExpression = appSettings["RT_INJECTION_CORR_FUNCTION"]?.Value;
                 this.injectorDutyExpression = appSettings["RT_INJECTOR_DUTY_FUNCTION"]?.Value;
-                // Boolean.Parse accepts "True" or "False" in any letter case. A missing or other
-                // value throws, so the catch runs and loadScreen is skipped, even though the
-                // formula fields have already been loaded.
-                this.isCustomFunctionEnabled = Boolean.Parse(appSettings["RT_ENABLE_CUSTOM_FUNCTION"]?.Value);
+                // Boolean.TryParse accepts "True" or "False" in any letter case. A missing or
+                // other value leaves the functions disabled, and the formulas are still shown.
+                Boolean.TryParse(appSettings["RT_ENABLE_CUSTOM_FUNCTION"]?.Value, out this.isCustomFunctionEnabled);
 
                 loadScreen();
             }
