@@ -13,11 +13,11 @@ namespace CalneDor.Tests
     /// About, help, the website link and the window's layout, from the main window.
     /// </summary>
     [Collection("program")]
-    public class WindowJobTests
+    public class WindowTests
     {
         private readonly ProgramFixture program;
 
-        public WindowJobTests(ProgramFixture program)
+        public WindowTests(ProgramFixture program)
         {
             this.program = program;
         }
@@ -71,11 +71,11 @@ namespace CalneDor.Tests
     /// Its own window, as closing ends it.
     /// </summary>
     [Collection("closing")]
-    public class ClosingJobTests
+    public class ClosingTests
     {
         private readonly ProgramFixture program;
 
-        public ClosingJobTests(ProgramFixture program)
+        public ClosingTests(ProgramFixture program)
         {
             this.program = program;
         }

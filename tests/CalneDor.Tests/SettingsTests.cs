@@ -17,11 +17,11 @@ namespace CalneDor.Tests
     /// from the main window against the ECU device stand-in.
     /// </summary>
     [Collection("program")]
-    public class SettingsJobTests
+    public class SettingsTests
     {
         private readonly ProgramFixture program;
 
-        public SettingsJobTests(ProgramFixture program)
+        public SettingsTests(ProgramFixture program)
         {
             this.program = program;
         }

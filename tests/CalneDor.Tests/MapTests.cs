@@ -12,11 +12,11 @@ namespace CalneDor.Tests
     /// AutoTune wizard, run from the main window.
     /// </summary>
     [Collection("program")]
-    public class MapJobTests
+    public class MapTests
     {
         private readonly ProgramFixture program;
 
-        public MapJobTests(ProgramFixture program)
+        public MapTests(ProgramFixture program)
         {
             this.program = program;
         }

@@ -14,11 +14,11 @@ namespace CalneDor.Tests
     /// the ECU device stand-in.
     /// </summary>
     [Collection("program")]
-    public class EcuJobTests
+    public class EcuTests
     {
         private readonly ProgramFixture program;
 
-        public EcuJobTests(ProgramFixture program)
+        public EcuTests(ProgramFixture program)
         {
             this.program = program;
         }

@@ -16,13 +16,13 @@ namespace CalneDor.Tests
     /// of the ECU device stand-in.
     /// </summary>
     [Collection("program")]
-    public class FirmwareJobTests
+    public class FirmwareTests
     {
         private const string DeviceVersion = "1A0001005B0102031A0002005B020105";
         private readonly ProgramFixture program;
         private readonly List<string> messages = new List<string>();
 
-        public FirmwareJobTests(ProgramFixture program)
+        public FirmwareTests(ProgramFixture program)
         {
             this.program = program;
         }

@@ -17,11 +17,11 @@ namespace CalneDor.Tests
     /// the main window against the ECU device stand-in.
     /// </summary>
     [Collection("program")]
-    public class LiveDataJobTests
+    public class LiveDataTests
     {
         private readonly ProgramFixture program;
 
-        public LiveDataJobTests(ProgramFixture program)
+        public LiveDataTests(ProgramFixture program)
         {
             this.program = program;
         }
