@@ -43,8 +43,7 @@ namespace SYVERIO.CalneDor
                 decimal result;
                 // TryParse uses the current culture, so the decimal separator the user types must
                 // match it.
-                bool parsed = decimal.TryParse(txtAfr.Text, out result);
-                if (parsed)
+                if (decimal.TryParse(txtAfr.Text, out result))
                 {
                     // Stored in a field because the target step runs later and needs it for the
                     // ratio.
@@ -81,9 +80,8 @@ namespace SYVERIO.CalneDor
             if (txtTargerAfr.Text.Length > 0)
             {
                 decimal result;
-                bool parsed = decimal.TryParse(txtTargerAfr.Text, out result);
                 // A target of 0 is refused like text, as every cell is divided by it.
-                if (parsed && result != 0)
+                if (decimal.TryParse(txtTargerAfr.Text, out result) && result != 0)
                 {
                     this.targetAfr = result;
 

@@ -29,11 +29,11 @@ namespace SYVERIO.CalneDor
             this.AcceptButton = yesNo ? btnYes : btnOk;
             this.CancelButton = yesNo ? btnNo : btnOk;
 
-            Size text = TextRenderer.MeasureText(lblMessage.Text, lblMessage.Font,
+            Size textSize = TextRenderer.MeasureText(lblMessage.Text, lblMessage.Font,
                 new Size(lblMessage.Width, 0), TextFormatFlags.WordBreak);
-            if (text.Height > lblMessage.Height)
+            if (textSize.Height > lblMessage.Height)
             {
-                this.ClientSize = new Size(this.ClientSize.Width, this.ClientSize.Height + text.Height - lblMessage.Height);
+                this.ClientSize = new Size(this.ClientSize.Width, this.ClientSize.Height + textSize.Height - lblMessage.Height);
             }
         }
 
