@@ -162,19 +162,19 @@ namespace CalneDor
         {
 
             // Adds opVal percent of a. For example, a = 80 and opVal = 10 give 8 + 80 = 88.
-            decimal wtv=((opVal / 100.0M) * a) + a;
+            decimal newVal=((opVal / 100.0M) * a) + a;
 
             if (dataType == GridDataType.whole)
             {
                 // The cast truncates toward zero instead of rounding, so 62.7 becomes 62 and -3.6
                 // becomes -3.
-                return (int)wtv;
+                return (int)newVal;
             }
             else
             {
                 // Math.Round on a decimal uses banker's rounding, so 62.25 becomes 62.2 and 62.35
                 // becomes 62.4.
-                return Math.Round(wtv, 1);
+                return Math.Round(newVal, 1);
             }
         }
 
@@ -182,14 +182,14 @@ namespace CalneDor
         {
             // For example, a = 57 and opVal = 10 give 57 - 5.7 = 51.3, which a whole-number grid
             // stores as 51. An opVal of 100 gives 0.
-            decimal wtv = a - ((opVal / 100.0M) * a);
+            decimal newVal = a - ((opVal / 100.0M) * a);
             if (dataType == GridDataType.whole)
             {
-                return (int)wtv;
+                return (int)newVal;
             }
             else
             {
-                return Math.Round(wtv, 1);
+                return Math.Round(newVal, 1);
             }
         }
 
@@ -197,14 +197,14 @@ namespace CalneDor
         {
             // For example, 12.34 + 5 = 17.34 is stored as 17.3 on a decimal grid and as 17 on a
             // whole-number grid.
-            decimal wtv = a + opVal;
+            decimal newVal = a + opVal;
             if (dataType == GridDataType.whole)
             {
-                return (int)wtv;
+                return (int)newVal;
             }
             else
             {
-                return Math.Round(wtv, 1);
+                return Math.Round(newVal, 1);
             }
         }
 
@@ -212,14 +212,14 @@ namespace CalneDor
         {
             // No lower limit is applied, so the result can go below zero; for example, 3 - 5 gives
             // -2.
-            decimal wtv = a - opVal;
+            decimal newVal = a - opVal;
             if (dataType == GridDataType.whole)
             {
-                return (int)wtv;
+                return (int)newVal;
             }
             else
             {
-                return Math.Round(wtv, 1);
+                return Math.Round(newVal, 1);
             }
         }
 
@@ -227,14 +227,14 @@ namespace CalneDor
         {
             // The cell's old value is ignored and the operand alone is rounded or truncated, so
             // 12.7 gives 12 on a whole-number grid.
-            decimal wtv = opVal;
+            decimal newVal = opVal;
             if (dataType == GridDataType.whole)
             {
-                return (int)wtv;
+                return (int)newVal;
             }
             else
             {
-                return Math.Round(wtv, 1);
+                return Math.Round(newVal, 1);
             }
 
         }

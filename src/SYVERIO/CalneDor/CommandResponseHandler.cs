@@ -45,29 +45,29 @@ namespace SYVERIO.CalneDor
             // add or remove is lost.
             add
             {
-                ECUConnected connected;
-                ECUConnected handler = this.ecuConnectedHandlers;
+                ECUConnected snapshot;
+                ECUConnected current = this.ecuConnectedHandlers;
                 do
                 {
-                    connected = handler;
-                    ECUConnected combined = (ECUConnected) Delegate.Combine(connected, value);
-                    handler = Interlocked.CompareExchange<ECUConnected>(ref this.ecuConnectedHandlers, combined, connected);
+                    snapshot = current;
+                    ECUConnected combined = (ECUConnected) Delegate.Combine(snapshot, value);
+                    current = Interlocked.CompareExchange<ECUConnected>(ref this.ecuConnectedHandlers, combined, snapshot);
                 }
-                while (handler != connected);
+                while (current != snapshot);
             }
             // Same retry loop as add. Removing a handler that is not subscribed leaves the list
             // unchanged, and removing the last one sets the field to null.
             remove
             {
-                ECUConnected connected;
-                ECUConnected handler = this.ecuConnectedHandlers;
+                ECUConnected snapshot;
+                ECUConnected current = this.ecuConnectedHandlers;
                 do
                 {
-                    connected = handler;
-                    ECUConnected combined = (ECUConnected) Delegate.Remove(connected, value);
-                    handler = Interlocked.CompareExchange<ECUConnected>(ref this.ecuConnectedHandlers, combined, connected);
+                    snapshot = current;
+                    ECUConnected combined = (ECUConnected) Delegate.Remove(snapshot, value);
+                    current = Interlocked.CompareExchange<ECUConnected>(ref this.ecuConnectedHandlers, combined, snapshot);
                 }
-                while (handler != connected);
+                while (current != snapshot);
             }
         }
 
@@ -75,27 +75,27 @@ namespace SYVERIO.CalneDor
         {
             add
             {
-                ReceivedECUData data;
+                ReceivedECUData snapshot;
                 ReceivedECUData current = this.ecuDataReceivedHandlers;
                 do
                 {
-                    data = current;
-                    ReceivedECUData combined = (ReceivedECUData) Delegate.Combine(data, value);
-                    current = Interlocked.CompareExchange<ReceivedECUData>(ref this.ecuDataReceivedHandlers, combined, data);
+                    snapshot = current;
+                    ReceivedECUData combined = (ReceivedECUData) Delegate.Combine(snapshot, value);
+                    current = Interlocked.CompareExchange<ReceivedECUData>(ref this.ecuDataReceivedHandlers, combined, snapshot);
                 }
-                while (current != data);
+                while (current != snapshot);
             }
             remove
             {
-                ReceivedECUData data;
+                ReceivedECUData snapshot;
                 ReceivedECUData current = this.ecuDataReceivedHandlers;
                 do
                 {
-                    data = current;
-                    ReceivedECUData combined = (ReceivedECUData) Delegate.Remove(data, value);
-                    current = Interlocked.CompareExchange<ReceivedECUData>(ref this.ecuDataReceivedHandlers, combined, data);
+                    snapshot = current;
+                    ReceivedECUData combined = (ReceivedECUData) Delegate.Remove(snapshot, value);
+                    current = Interlocked.CompareExchange<ReceivedECUData>(ref this.ecuDataReceivedHandlers, combined, snapshot);
                 }
-                while (current != data);
+                while (current != snapshot);
             }
         }
 
@@ -103,27 +103,27 @@ namespace SYVERIO.CalneDor
         {
             add
             {
-                BurnFailed failed;
+                BurnFailed snapshot;
                 BurnFailed current = this.burnFailedHandlers;
                 do
                 {
-                    failed = current;
-                    BurnFailed combined = (BurnFailed) Delegate.Combine(failed, value);
-                    current = Interlocked.CompareExchange<BurnFailed>(ref this.burnFailedHandlers, combined, failed);
+                    snapshot = current;
+                    BurnFailed combined = (BurnFailed) Delegate.Combine(snapshot, value);
+                    current = Interlocked.CompareExchange<BurnFailed>(ref this.burnFailedHandlers, combined, snapshot);
                 }
-                while (current != failed);
+                while (current != snapshot);
             }
             remove
             {
-                BurnFailed failed;
+                BurnFailed snapshot;
                 BurnFailed current = this.burnFailedHandlers;
                 do
                 {
-                    failed = current;
-                    BurnFailed combined = (BurnFailed) Delegate.Remove(failed, value);
-                    current = Interlocked.CompareExchange<BurnFailed>(ref this.burnFailedHandlers, combined, failed);
+                    snapshot = current;
+                    BurnFailed combined = (BurnFailed) Delegate.Remove(snapshot, value);
+                    current = Interlocked.CompareExchange<BurnFailed>(ref this.burnFailedHandlers, combined, snapshot);
                 }
-                while (current != failed);
+                while (current != snapshot);
             }
         }
 
@@ -131,27 +131,27 @@ namespace SYVERIO.CalneDor
         {
             add
             {
-                BurnSuccess success;
+                BurnSuccess snapshot;
                 BurnSuccess current = this.burnSuccessHandlers;
                 do
                 {
-                    success = current;
-                    BurnSuccess combined = (BurnSuccess) Delegate.Combine(success, value);
-                    current = Interlocked.CompareExchange<BurnSuccess>(ref this.burnSuccessHandlers, combined, success);
+                    snapshot = current;
+                    BurnSuccess combined = (BurnSuccess) Delegate.Combine(snapshot, value);
+                    current = Interlocked.CompareExchange<BurnSuccess>(ref this.burnSuccessHandlers, combined, snapshot);
                 }
-                while (current != success);
+                while (current != snapshot);
             }
             remove
             {
-                BurnSuccess success;
+                BurnSuccess snapshot;
                 BurnSuccess current = this.burnSuccessHandlers;
                 do
                 {
-                    success = current;
-                    BurnSuccess combined = (BurnSuccess) Delegate.Remove(success, value);
-                    current = Interlocked.CompareExchange<BurnSuccess>(ref this.burnSuccessHandlers, combined, success);
+                    snapshot = current;
+                    BurnSuccess combined = (BurnSuccess) Delegate.Remove(snapshot, value);
+                    current = Interlocked.CompareExchange<BurnSuccess>(ref this.burnSuccessHandlers, combined, snapshot);
                 }
-                while (current != success);
+                while (current != snapshot);
             }
         }
 
@@ -159,27 +159,27 @@ namespace SYVERIO.CalneDor
         {
             add
             {
-                ReadRealTime time;
+                ReadRealTime snapshot;
                 ReadRealTime current = this.ecuRealtimeReceivedHandlers;
                 do
                 {
-                    time = current;
-                    ReadRealTime combined = (ReadRealTime) Delegate.Combine(time, value);
-                    current = Interlocked.CompareExchange<ReadRealTime>(ref this.ecuRealtimeReceivedHandlers, combined, time);
+                    snapshot = current;
+                    ReadRealTime combined = (ReadRealTime) Delegate.Combine(snapshot, value);
+                    current = Interlocked.CompareExchange<ReadRealTime>(ref this.ecuRealtimeReceivedHandlers, combined, snapshot);
                 }
-                while (current != time);
+                while (current != snapshot);
             }
             remove
             {
-                ReadRealTime time;
+                ReadRealTime snapshot;
                 ReadRealTime current = this.ecuRealtimeReceivedHandlers;
                 do
                 {
-                    time = current;
-                    ReadRealTime combined = (ReadRealTime) Delegate.Remove(time, value);
-                    current = Interlocked.CompareExchange<ReadRealTime>(ref this.ecuRealtimeReceivedHandlers, combined, time);
+                    snapshot = current;
+                    ReadRealTime combined = (ReadRealTime) Delegate.Remove(snapshot, value);
+                    current = Interlocked.CompareExchange<ReadRealTime>(ref this.ecuRealtimeReceivedHandlers, combined, snapshot);
                 }
-                while (current != time);
+                while (current != snapshot);
             }
         }
 
@@ -187,27 +187,27 @@ namespace SYVERIO.CalneDor
         {
             add
             {
-                WriteFailed failed;
+                WriteFailed snapshot;
                 WriteFailed current = this.writeFailedHandlers;
                 do
                 {
-                    failed = current;
-                    WriteFailed combined = (WriteFailed) Delegate.Combine(failed, value);
-                    current = Interlocked.CompareExchange<WriteFailed>(ref this.writeFailedHandlers, combined, failed);
+                    snapshot = current;
+                    WriteFailed combined = (WriteFailed) Delegate.Combine(snapshot, value);
+                    current = Interlocked.CompareExchange<WriteFailed>(ref this.writeFailedHandlers, combined, snapshot);
                 }
-                while (current != failed);
+                while (current != snapshot);
             }
             remove
             {
-                WriteFailed failed;
+                WriteFailed snapshot;
                 WriteFailed current = this.writeFailedHandlers;
                 do
                 {
-                    failed = current;
-                    WriteFailed combined = (WriteFailed) Delegate.Remove(failed, value);
-                    current = Interlocked.CompareExchange<WriteFailed>(ref this.writeFailedHandlers, combined, failed);
+                    snapshot = current;
+                    WriteFailed combined = (WriteFailed) Delegate.Remove(snapshot, value);
+                    current = Interlocked.CompareExchange<WriteFailed>(ref this.writeFailedHandlers, combined, snapshot);
                 }
-                while (current != failed);
+                while (current != snapshot);
             }
         }
 
@@ -215,27 +215,27 @@ namespace SYVERIO.CalneDor
         {
             add
             {
-                WriteSuccess success;
+                WriteSuccess snapshot;
                 WriteSuccess current = this.writeSuccessHandlers;
                 do
                 {
-                    success = current;
-                    WriteSuccess combined = (WriteSuccess) Delegate.Combine(success, value);
-                    current = Interlocked.CompareExchange<WriteSuccess>(ref this.writeSuccessHandlers, combined, success);
+                    snapshot = current;
+                    WriteSuccess combined = (WriteSuccess) Delegate.Combine(snapshot, value);
+                    current = Interlocked.CompareExchange<WriteSuccess>(ref this.writeSuccessHandlers, combined, snapshot);
                 }
-                while (current != success);
+                while (current != snapshot);
             }
             remove
             {
-                WriteSuccess success;
+                WriteSuccess snapshot;
                 WriteSuccess current = this.writeSuccessHandlers;
                 do
                 {
-                    success = current;
-                    WriteSuccess combined = (WriteSuccess) Delegate.Remove(success, value);
-                    current = Interlocked.CompareExchange<WriteSuccess>(ref this.writeSuccessHandlers, combined, success);
+                    snapshot = current;
+                    WriteSuccess combined = (WriteSuccess) Delegate.Remove(snapshot, value);
+                    current = Interlocked.CompareExchange<WriteSuccess>(ref this.writeSuccessHandlers, combined, snapshot);
                 }
-                while (current != success);
+                while (current != snapshot);
             }
         }
 
@@ -257,7 +257,6 @@ namespace SYVERIO.CalneDor
             {
                 // Locks on the shared static object so only one thread can be creating the
                 // instance at a time.
-                object syncObject = CommandResponseHandler.syncObject;
                 lock (syncObject)
                 {
                     // Checked again under the lock because another thread may have created the

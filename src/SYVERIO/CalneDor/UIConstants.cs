@@ -12,8 +12,8 @@ namespace SYVERIO.CalneDor
     public sealed class UIConstants
     {
         /// <summary>
-        /// One digit after the decimal point; UIUtility rounds its decimal results to one place
-        /// with a literal 1, not with this constant.
+        /// One digit after the decimal point; UIUtility rounds its decimal results to this many
+        /// places.
         /// </summary>
         public const int decimalPlaces = 1;
         public const string TOOLTIP_ENABLE = "TOOLTIP_ENABLE_BOOLEAN";

@@ -107,7 +107,7 @@ namespace SYVERIO.CalneDor
             }
             else
             {
-                return validateRange(decimal.Round(newVal, 1), max, min);
+                return validateRange(decimal.Round(newVal, UIConstants.decimalPlaces), max, min);
             }
         }
 
@@ -125,7 +125,7 @@ namespace SYVERIO.CalneDor
             }
             else
             {
-                return validateRange(decimal.Round(newVal, 1), max, min);
+                return validateRange(decimal.Round(newVal, UIConstants.decimalPlaces), max, min);
             }
         }
 
@@ -142,7 +142,7 @@ namespace SYVERIO.CalneDor
             }
             else
             {
-                return validateRange(decimal.Round(newVal, 1), max, min);
+                return validateRange(decimal.Round(newVal, UIConstants.decimalPlaces), max, min);
             }
         }
 
@@ -159,7 +159,7 @@ namespace SYVERIO.CalneDor
             }
             else
             {
-                return validateRange(decimal.Round(newVal, 1), max, min);
+                return validateRange(decimal.Round(newVal, UIConstants.decimalPlaces), max, min);
             }
         }
 
@@ -177,7 +177,7 @@ namespace SYVERIO.CalneDor
             }
             else
             {
-                return validateRange(decimal.Round(newVal, 1), max, min);
+                return validateRange(decimal.Round(newVal, UIConstants.decimalPlaces), max, min);
             }
         }
 
