@@ -32,7 +32,7 @@ namespace CalneDor
 			}
 			catch (Exception exp)
 			{
-				if ((logger.IsErrorEnabled))
+				if (logger.IsErrorEnabled)
 				{
 					logger.Error("Error loading realtime configuration");
 				}
@@ -58,7 +58,7 @@ namespace CalneDor
 			}
 			catch (Exception exp)
 			{
-				if ((logger.IsErrorEnabled))
+				if (logger.IsErrorEnabled)
 				{
 					logger.Error("Error loading graph configuration");
 				}

@@ -51,7 +51,7 @@ namespace CalneDor
                     // Only two payload lengths carry version text. The 34-byte form holds just the
                     // version block, and the 1048-byte form adds a serial number and extra text
                     // after it. Any other length except 2 leaves the labels unchanged.
-                    if (connectResponse.logData.Length == 1048 || (connectResponse.logData.Length == 34))
+                    if (connectResponse.logData.Length == 1048 || connectResponse.logData.Length == 34)
                     {
 
                         // The Substring offsets below are character positions in the decoded
@@ -76,8 +76,7 @@ namespace CalneDor
                             // For the long payload, only the first 32-byte chunk of the formatted
                             // bytes is kept as the firmware version list. This replaces the full
                             // list assigned just above.
-                            List<List<byte>> subGroupOfFirmwareVersion = SplitIntoChunks<byte>(firmwareVersionECU.ToList(), 32);
-                            firmwareVersionList = subGroupOfFirmwareVersion[0];
+                            firmwareVersionList = SplitIntoChunks<byte>(firmwareVersionECU.ToList(), 32)[0];
                             // The serial number is the 14 characters from 33 to 46. It exists only
                             // in the 1048-byte form; a 34-character string would throw here.
                             setLabelValue(responseString.Substring(33, 14), lblDeviceSerialNumber);
@@ -161,7 +160,7 @@ namespace CalneDor
                 {
                     // Both version-bearing lengths count as compatible hardware. Bootloader mode
                     // then proceeds with BLMConnect, with the step flag reset to 0 first.
-                    if (bootLoaderResponse.logData.Length == 34 || (bootLoaderResponse.logData.Length == 1048))
+                    if (bootLoaderResponse.logData.Length == 34 || bootLoaderResponse.logData.Length == 1048)
                     {
                         setRichTextBoxValue("BootLoader Mode Connected\n", richTextBox1);
                         allignRichTextBoxValue(richTextBox1);
@@ -326,9 +325,9 @@ namespace CalneDor
                 // highlight stays in place.
                 if (column >= 0 && grid.Rows[0].Cells.Count > column)
                 {
-                    foreach (DataGridViewCell dgr in grid.Rows[0].Cells)
+                    foreach (DataGridViewCell dgc in grid.Rows[0].Cells)
                     {
-                        dgr.Style = normalCellStyle;
+                        dgc.Style = normalCellStyle;
                     }
                     grid.Rows[0].Cells[column].Style = highlightCellStyle;
                     try
@@ -356,9 +355,9 @@ namespace CalneDor
             {
                 if (column >= 0 && grid.Rows[0].Cells.Count > column)
                 {
-                    foreach (DataGridViewCell dgr in grid.Rows[0].Cells)
+                    foreach (DataGridViewCell dgc in grid.Rows[0].Cells)
                     {
-                        dgr.Style = normalCellStyle;
+                        dgc.Style = normalCellStyle;
                     }
                     grid.Rows[0].Cells[column].Style = highlightCellStyle;
                 }
@@ -784,17 +783,17 @@ namespace CalneDor
             }
         }
 
-        public void setComboBoxValue(int msg, ComboBox box)
+        public void setComboBoxValue(int index, ComboBox box)
         {
             if (box.InvokeRequired)
             {
-                box.Invoke(new setComboBoxDelegate(setComboBoxValue), new object[] { msg, box });
+                box.Invoke(new setComboBoxDelegate(setComboBoxValue), new object[] { index, box });
             }
             else
             {
                 box.SuspendLayout();
                 // SelectedIndex must be -1 or a valid item index, or ComboBox throws.
-                box.SelectedIndex = msg;
+                box.SelectedIndex = index;
                 box.ResumeLayout();
             }
         }

@@ -73,7 +73,7 @@ namespace CalneDor
         delegate void setTextDelegate(String text);
         delegate void setDialValueDelegate(float value, AGauge gauge);
         delegate void setADialValueDelegate(float value, AquaGauge gauge);
-        delegate void setComboBoxDelegate(int text, ComboBox box);
+        delegate void setComboBoxDelegate(int index, ComboBox box);
         delegate void setComboBoxColorDelegate(Color backColor, Color foreColor, ComboBox box);
         delegate void setLabelForeColorDelegate(Color value, Label box);
         delegate void setLabelBackColorDelegate(Color value, Label box);

@@ -425,8 +425,7 @@ namespace CalneDor
 
                 // The unit takes this value in steps of 5. Integer division truncates, so 850
                 // gives 170 and 853 also gives 170.
-                int idlecontrol = int.Parse(nmIdleControl6.Text); 
-                sendData.IdleControl6 = idlecontrol / 5;
+                sendData.IdleControl6 = int.Parse(nmIdleControl6.Text) / 5;
 
                 // The combo order does not match the wire value: index 0 sends 2, index 1 sends 0
                 // and index 2 sends 1. Any other index, including -1 for no selection, leaves
@@ -474,10 +473,9 @@ namespace CalneDor
 
                 this.Invoke(new MethodInvoker(delegate
                 {
-                    int selectedBase = cmbIdleBase.SelectedIndex;
                     // Index 0 to 2 map to 1 to 3. No selection falls back to 1, the same value as
                     // index 0.
-                    switch (selectedBase)
+                    switch (cmbIdleBase.SelectedIndex)
                     {
                         case 0:
                             sendData.IdleBase = 1;
@@ -495,9 +493,8 @@ namespace CalneDor
                 }));
                 this.Invoke(new MethodInvoker(delegate
                 {
-                    int selectedcranking = cmbIdleCrankingDelta.SelectedIndex;
                     // Index 0 to 4 map to 1 to 5. No selection also sends 1.
-                    switch (selectedcranking)
+                    switch (cmbIdleCrankingDelta.SelectedIndex)
                     {
                         case 0:
                             sendData.IdleCrankingDelta = 1;
@@ -542,7 +539,6 @@ namespace CalneDor
 
                 this.Invoke(new MethodInvoker(delegate
                 {
-                    int selectedValueSend = cmbACInjectionTrim1.SelectedIndex;
                     // The index itself is the wire value, so no selection sends -1.
                     sendData.AcInjectionTrim = cmbACInjectionTrim1.SelectedIndex;
                 }));
@@ -646,10 +642,10 @@ namespace CalneDor
                 sendData.CalibDataArray2.Add((int)(nmQS9.Value) / 5);
                 sendData.CalibDataArray2.Add((int)(nmQS10.Value) / 5);
 
-                sendData.SpMap1 = (float)(float)txtSpMap1.Value;
-                sendData.SpMap2 = (float)(float)txtSpMap2.Value;
-                sendData.SpMap3 = (float)(float)txtSpMap3.Value;
-                sendData.SpMap4 = (float)(float)txtSpMap4.Value;
+                sendData.SpMap1 = (float)txtSpMap1.Value;
+                sendData.SpMap2 = (float)txtSpMap2.Value;
+                sendData.SpMap3 = (float)txtSpMap3.Value;
+                sendData.SpMap4 = (float)txtSpMap4.Value;
                 // SpMap1 to SpMap4 come from numeric controls as floats, while SpMap5 to SpMap8
                 // are parsed from text as ints.
                 sendData.SpMap5 = int.Parse(txtSpMap5.Text);
@@ -779,9 +775,9 @@ namespace CalneDor
                 ECUManager.Instance.Dispose();
                 Dispose();
             }
-            catch (ThreadAbortException threadtest)
+            catch (ThreadAbortException exp)
             {
-                logger.Error("Thread abort exception closing :", threadtest);
+                logger.Error("Thread abort exception closing :", exp);
             }
             catch (Exception exp)
             {
@@ -799,8 +795,7 @@ namespace CalneDor
                 List<string> comList = new List<string>();
                 // Sorting and then reversing gives descending string order, not numeric order. For
                 // example, COM1, COM9 and COM10 end up as COM9, COM10, COM1.
-                string[] comPorts = System.IO.Ports.SerialPort.GetPortNames();
-                foreach (string com in comPorts)
+                foreach (string com in System.IO.Ports.SerialPort.GetPortNames())
                 {
                     comList.Add(com);
                 }

@@ -64,10 +64,10 @@ namespace CalneDor
 			// right-clicked. Both casts throw InvalidCastException if this menu is attached to
 			// anything other than a DataGridView.
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.IncreasePercent, obj);
+			ContextForm form = new ContextForm(ContextType.IncreasePercent, grid);
 			// The dialog is modal, so the grid stays open for editing only through ContextForm
 			// until it closes.
 			form.ShowDialog();
@@ -76,40 +76,40 @@ namespace CalneDor
 		private void decreaseByPercentToolStripMenuItem_Click_1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.DecreasePercent, obj);
+			ContextForm form = new ContextForm(ContextType.DecreasePercent, grid);
 			form.ShowDialog();
 		}
 
 		private void setValueToolStripMenuItem_Click_1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.SetFixed, obj);
+			ContextForm form = new ContextForm(ContextType.SetFixed, grid);
 			form.ShowDialog();
 		}
 
 		private void increaseByValueToolStripMenuItem_Click_1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.IncreaseValue, obj);
+			ContextForm form = new ContextForm(ContextType.IncreaseValue, grid);
 			form.ShowDialog();
 		}
 
 		private void decreaseByValueToolStripMenuItem_Click_1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.DecreaseValue, obj);
+			ContextForm form = new ContextForm(ContextType.DecreaseValue, grid);
 			form.ShowDialog();
 		}
 
@@ -126,50 +126,50 @@ namespace CalneDor
 		private void increaseByPercentToolStripMenuItem1_Click_1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.IncreasePercent, obj);
+			ContextForm form = new ContextForm(ContextType.IncreasePercent, grid);
 			form.ShowDialog();
 		}
 
 		private void decreaseByPercentToolStripMenuItem1_Click_1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.DecreasePercent, obj);
+			ContextForm form = new ContextForm(ContextType.DecreasePercent, grid);
 			form.ShowDialog();
 		}
 
 		private void setValueToolStripMenuItem1_Click(object sender, EventArgs e)
 		{
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.SetFixed, obj);
+			ContextForm form = new ContextForm(ContextType.SetFixed, grid);
 			form.ShowDialog();
 		}
 
 		private void increaseByValueToolStripMenuItem1_Click_1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.IncreaseValue, obj);
+			ContextForm form = new ContextForm(ContextType.IncreaseValue, grid);
 			form.ShowDialog();
 		}
 
 		private void decreaseByValueToolStripMenuItem1_Click_1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-			ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-			DataGridView obj = (DataGridView)dataGrid.SourceControl;
+			ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+			DataGridView grid = (DataGridView)menu.SourceControl;
 
-			ContextForm form = new ContextForm(ContextType.DecreaseValue, obj);
+			ContextForm form = new ContextForm(ContextType.DecreaseValue, grid);
 			form.ShowDialog();
 		}
 

@@ -33,7 +33,6 @@ namespace CalneDor
                 int minFontSize = Convert.ToInt16(hypotenuse / 170);
 
                 int smallFontSize = minFontSize + 1;
-                int gridFontSize = minFontSize / 2;
 
 
 
@@ -218,26 +217,26 @@ namespace CalneDor
 
                 //DATAGRIDVIEW
                 setRowHeightSize(rowSize, dgFuel11Grid);
-                dgFuel11Grid.Font = new Font("Microsoft Sans Serif", (float)minFontSize);
+                dgFuel11Grid.Font = new Font("Microsoft Sans Serif", minFontSize);
 
                 setRowHeightSize(rowSize, dgIgnition1grid);
-                dgIgnition1grid.Font = new Font("Microsoft Sans Serif", (float)minFontSize);
+                dgIgnition1grid.Font = new Font("Microsoft Sans Serif", minFontSize);
 
                 setRowHeightSize(rowSize, dgFuel2Grid);
-                dgFuel2Grid.Font = new Font("Microsoft Sans Serif", (float)minFontSize);
+                dgFuel2Grid.Font = new Font("Microsoft Sans Serif", minFontSize);
 
                 setRowHeightSize(rowSize, dgIgnition2grid);
-                dgIgnition2grid.Font = new Font("Microsoft Sans Serif", (float)minFontSize);
+                dgIgnition2grid.Font = new Font("Microsoft Sans Serif", minFontSize);
 
                 setRowHeightSize(rowSize, dgFuel3Grid);
-                dgFuel3Grid.Font = new Font("Microsoft Sans Serif", (float)minFontSize);
+                dgFuel3Grid.Font = new Font("Microsoft Sans Serif", minFontSize);
 
 
                 setRowHeightSize(rowSize, dgIgnition3grid);
-                dgIgnition3grid.Font = new Font("Microsoft Sans Serif", (float)minFontSize);
+                dgIgnition3grid.Font = new Font("Microsoft Sans Serif", minFontSize);
 
                 setRowHeightSize(rowSize, dgBattInjector);
-                dgBattInjector.Font = new Font("Microsoft Sans Serif", (float)(minFontSize - 1));
+                dgBattInjector.Font = new Font("Microsoft Sans Serif", minFontSize - 1);
 
                 setNumericUpDownFontSize(smallFontSize, txtSpMap1);
                 setNumericUpDownFontSize(smallFontSize, txtSpMap2);
@@ -253,7 +252,7 @@ namespace CalneDor
 
                 foreach (CheckBox c in checkBoxCollection)
                 {
-                    c.Font = new Font("Microsoft Sans Serif", (float)(minFontSize + 1));
+                    c.Font = new Font("Microsoft Sans Serif", minFontSize + 1);
                 }
                 if (minFontSize < 8)
                 {
@@ -545,18 +544,18 @@ namespace CalneDor
         {
 
             int main = 0, sub = 0;
-            bool isEmpty = false;
+            bool idsMatch = false;
             List<byte> list = fileData[0].ToList();
             List<List<byte>> result = SplitIntoChunks(list, 20480);
             List<List<byte>> bootFinalArray = SplitIntoChunks(result[0], 32);
             foreach (List<byte> idList in bootFinalArray)
             {
 
-                isEmpty = DoIdsMatchThoseFromXml(idList, firmwareVersionList);
-                if (isEmpty)
+                idsMatch = DoIdsMatchThoseFromXml(idList, firmwareVersionList);
+                if (idsMatch)
                 {
                     main = main + 1;
-                    isEmpty = false;
+                    idsMatch = false;
                 }
 
             }
@@ -564,15 +563,15 @@ namespace CalneDor
             list = fileData[1].ToList();
             result = SplitIntoChunks(list, 20480);
             bootFinalArray = SplitIntoChunks(result[0], 32);
-            isEmpty = false;
+            idsMatch = false;
             foreach (List<byte> idList in bootFinalArray)
             {
 
-                isEmpty = DoIdsMatchThoseFromXml(idList, firmwareVersionList);
-                if (isEmpty)
+                idsMatch = DoIdsMatchThoseFromXml(idList, firmwareVersionList);
+                if (idsMatch)
                 {
                     sub = sub + 1;
-                    isEmpty = false;
+                    idsMatch = false;
                 }
 
             }
@@ -652,7 +651,7 @@ namespace CalneDor
             if (isMapLoaded)
             {
                 toolSend_Click(null, new EventArgs());
-                TpsSetting.ChannelInputLoadSelector = (int)cmbConfigMode.SelectedIndex;
+                TpsSetting.ChannelInputLoadSelector = cmbConfigMode.SelectedIndex;
                 AutoCalibrationSetting auto = new AutoCalibrationSetting();
                 auto.ShowDialog();
             }

@@ -396,12 +396,9 @@ namespace CalneDor
 
                         #region General Settings - rest of the values
 
-                        int configMode;
-                         int idleBase;
-                        int idleCrankingDelta;
                         float idleValue;
                         int idleClkp;
-                        int at;   //used for both LiftOffIdleIncrease and Idle Clkp
+                        int comboIndex;   //used for both LiftOffIdleIncrease and Idle Clkp
                         this.setTextBoxValue(readData.LimiterRpm.ToString(),txtLimiterRPM);
                         this.setTextBoxValue(readData.LaunchRpm.ToString(),txtLaunchRPM);
                         this.setTextBoxValue(readData.VtecRpm.ToString(),txtVTECRPM1);
@@ -443,10 +440,9 @@ namespace CalneDor
                         this.setTextBoxValue(readData.IdleControl9.ToString(), txtIdleControl9);
                         this.setTextBoxValue(readData.IdleControl10.ToString(), txtIdleControl10);
                         
-                        configMode = readData.ConfigurationMode;
                         // Only codes 5 and 8 have their own entries. Any other code is shown as
                         // the first entry, the same as 5.
-                        switch (configMode)
+                        switch (readData.ConfigurationMode)
                         {
                             case 5:
                                 this.setComboBoxValue(0, cmbConfigMode);
@@ -463,10 +459,9 @@ namespace CalneDor
                         this.setTextBoxValue(readData.Driver2TriggerRpm.ToString(), txtDriver2TriggerRpm);
                         this.setTextBoxValue(readData.Driver3TriggerRpm.ToString(), txtDriver3TriggerRpm);
 
-                        idleBase = readData.IdleBase;
                         // Codes 1-3 map to indexes 0-2. Unknown codes show as index 0, so they
                         // can't be told apart from 1.
-                        switch(idleBase)
+                        switch(readData.IdleBase)
                         {
                             case 1:
                                 this.setComboBoxValue(0, cmbIdleBase);
@@ -484,9 +479,8 @@ namespace CalneDor
                                 break;
                         }
 
-                        idleCrankingDelta = readData.IdleCrankingDelta;
                         // Codes 1-5 map to indexes 0-4, and unknown codes fall back to index 0.
-                        switch(idleCrankingDelta)
+                        switch(readData.IdleCrankingDelta)
                         {
                             case 1:
                                 this.setComboBoxValue(0, cmbIdleCrankingDelta);
@@ -515,8 +509,8 @@ namespace CalneDor
                         this.setTextBoxValue(idleValue.ToString("0.00"), txtThrottleIdleIncrease1);
                         idleValue = readData.AcIdleIncrease / 100f;
                         this.setTextBoxValue(idleValue.ToString("0.00"), txtAcIdleIncrease1);
-                        at = readData.LiftOffIdleIncrease;
-                        this.setComboBoxValue(at, cmbLiftOffIdleIncrease);
+                        comboIndex = readData.LiftOffIdleIncrease;
+                        this.setComboBoxValue(comboIndex, cmbLiftOffIdleIncrease);
                         // Idle Clkp
                         idleClkp = readData.IdleClkp;
                         this.setTextBoxValue(readData.IdlePeriod.ToString(), txtIdlePeriod); 
@@ -529,8 +523,8 @@ namespace CalneDor
                         }
                         else
                         {
-                            at = idleClkp - 1;
-                            this.setComboBoxValue(at, cmbIdleClkp);
+                            comboIndex = idleClkp - 1;
+                            this.setComboBoxValue(comboIndex, cmbIdleClkp);
                         }
                         this.setTextBoxValue(readData.IdleClks.ToString(), txtIdleClks1);
                         // Values outside 0-2 are not applied, so the combo keeps its previous
@@ -761,13 +755,13 @@ namespace CalneDor
                 {
                     // The raw duty is offset by 250 and scaled by a tenth, so 300 gives 5.0 and
                     // 250 gives 0.
-                    float loadVal = (float)((realData.Duty1 - 250f) / 10f);
+                    float loadVal = (realData.Duty1 - 250f) / 10f;
                     // The timing is offset by 25, so 30 gives 5 and 20 gives -5.
-                    float ignTrimVal = (float)(realData.Timing1 - 25f);
+                    float ignTrimVal = realData.Timing1 - 25f;
                    
                     
                     // RPM is shown in thousands on the dial, so 6500 reads as 6.5.
-                    setDialValue((float)(realData.Rpm / 1000f), this.aquaGaugeRpm);
+                    setDialValue(realData.Rpm / 1000f, this.aquaGaugeRpm);
                     setDialValue(realData.EngineTempForGraph, this.aquaGaugeLoad);
                     setDialValue(loadVal, this.aquaGaugeFuelTrim);
 

@@ -39,11 +39,11 @@ namespace CalneDor
 
                 if (blnReal)
                 {
-                    data = (readData as RealTimeData);
+                    data = readData as RealTimeData;
                 }
                 if (blnRecord)
                 {
-                    data = (readData as RealTimeData);
+                    data = readData as RealTimeData;
                     // The same object that is shown is queued, so a later replay shows exactly
                     // what was displayed during recording.
                     storeRealData.Enqueue(data);
@@ -82,16 +82,16 @@ namespace CalneDor
                 setLabelValue(data.Rpm.ToString(), lblRPM);
                 setLabelValue(data.InjectionCorrectedForGraph.ToString(), lblInjectionCorrected);
 
-                var v1 = data.IgnitionFinalForGraph;
+                var ignitionFinal = data.IgnitionFinalForGraph;
 
                 // Values 1 and 2 share one label, and anything other than 1, 2 or 3 shows "No".
-                if (v1 == 3)
+                if (ignitionFinal == 3)
                 {
                     setLabelValue("True Extend", lblIgnitionFinal);
                     setLabelBackColor(Color.Yellow, lblIgnitionFinal);
                     setLabelForeColor(Color.Black, lblIgnitionFinal);
                 }
-                else if (v1 == 1 || v1 == 2)
+                else if (ignitionFinal == 1 || ignitionFinal == 2)
                 {
                     setLabelValue("Simulated", lblIgnitionFinal);
                     setLabelBackColor(Color.Yellow, lblIgnitionFinal);
@@ -167,64 +167,64 @@ namespace CalneDor
                 // 230 gives -2, shown orange, and 265 gives 1.5, shown green. The else-if is
                 // always true when reached unless the value is NaN, in which case the label is
                 // left unchanged.
-                float val1 = ((data.Duty1 - 250f) / 10f);
+                float trim = (data.Duty1 - 250f) / 10f;
 
-                if (val1 < 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Orange, Color.Black, lblFuelTrim1);
-                else if (val1 >= 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Green, Color.White, lblFuelTrim1);
+                if (trim < 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Orange, Color.Black, lblFuelTrim1);
+                else if (trim >= 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Green, Color.White, lblFuelTrim1);
 
-                val1 = ((data.Duty2 - 250f) / 10f);
+                trim = (data.Duty2 - 250f) / 10f;
 
-                if (val1 < 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Orange, Color.Black, lblFuelTrim2);
-                else if (val1 >= 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Green, Color.White, lblFuelTrim2);
+                if (trim < 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Orange, Color.Black, lblFuelTrim2);
+                else if (trim >= 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Green, Color.White, lblFuelTrim2);
 
-                val1 = ((data.Duty3 - 250f) / 10f);
+                trim = (data.Duty3 - 250f) / 10f;
 
-                if (val1 < 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Orange, Color.Black, lblFuelTrim3);
-                else if (val1 >= 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Green, Color.White, lblFuelTrim3);
+                if (trim < 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Orange, Color.Black, lblFuelTrim3);
+                else if (trim >= 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Green, Color.White, lblFuelTrim3);
 
-                val1 = ((data.Duty4 - 250f) / 10f);
+                trim = (data.Duty4 - 250f) / 10f;
 
-                if (val1 < 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Orange, Color.Black, lblFuelTrim4);
-                else if (val1 >= 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Green, Color.White, lblFuelTrim4);
+                if (trim < 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Orange, Color.Black, lblFuelTrim4);
+                else if (trim >= 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Green, Color.White, lblFuelTrim4);
 
                 // Ignition trim is centred on 25, and the colours are the reverse of fuel. At or
                 // below 0 is green and above is orange, so Timing1 = 27 gives 2, shown orange.
-                val1 = data.Timing1 - 25f;
+                trim = data.Timing1 - 25f;
 
                 //Set Text and color distinction based on ignition numbers
-                if (val1 <= 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Green, Color.White, lblIgnTrim1);
-                else if (val1 > 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Orange, Color.Black, lblIgnTrim1);
+                if (trim <= 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Green, Color.White, lblIgnTrim1);
+                else if (trim > 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Orange, Color.Black, lblIgnTrim1);
 
-                val1 = (data.Timing2 - 25f);
+                trim = data.Timing2 - 25f;
 
-                if (val1 <= 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Green, Color.White, lblIgnTrim2);
-                else if (val1 > 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Orange, Color.Black, lblIgnTrim2);
+                if (trim <= 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Green, Color.White, lblIgnTrim2);
+                else if (trim > 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Orange, Color.Black, lblIgnTrim2);
 
-                val1 = (data.Timing3 - 25f);
+                trim = data.Timing3 - 25f;
 
-                if (val1 <= 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Green, Color.White, lblIgnTrim3);
-                else if (val1 > 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Orange, Color.Black, lblIgnTrim3);
+                if (trim <= 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Green, Color.White, lblIgnTrim3);
+                else if (trim > 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Orange, Color.Black, lblIgnTrim3);
 
-                val1 = (data.Timing4 - 25f);
+                trim = data.Timing4 - 25f;
 
-                if (val1 <= 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Green, Color.White, lblIgnTrim4);
-                else if (val1 > 0)
-                    setLabelTextBackForeColor(val1.ToString(), Color.Orange, Color.Black, lblIgnTrim4);
+                if (trim <= 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Green, Color.White, lblIgnTrim4);
+                else if (trim > 0)
+                    setLabelTextBackForeColor(trim.ToString(), Color.Orange, Color.Black, lblIgnTrim4);
 
 
                 //Set Progress bar colors whener 90% is exceeded
@@ -588,11 +588,11 @@ namespace CalneDor
         /// Wraps to 0 on the call after the bar reaches Maximum, so the bar cycles rather than
         /// overflowing its range.
         /// </summary>
-        void updateProgressBar2()
+        void updateToolStripProgressBar()
         {
             if (toolStripProgressBar.InvokeRequired)
             {
-                toolStripProgressBar.Invoke(new updateProgressDelegate(updateProgressBar2));
+                toolStripProgressBar.Invoke(new updateProgressDelegate(updateToolStripProgressBar));
             }
             else
             {
@@ -628,7 +628,7 @@ namespace CalneDor
                 }
                 else
                 {
-                    lblProgressBar.Width = (lblProgressBar.Width + 15);
+                    lblProgressBar.Width = lblProgressBar.Width + 15;
                 }
             }
         }

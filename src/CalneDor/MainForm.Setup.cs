@@ -493,16 +493,12 @@ namespace CalneDor
             // again rebuilds the list rather than appending to it.
             ManagementObjectSearcher MOSerch = new ManagementObjectSearcher("Select * from Win32_SerialPort");
             ManObj = MOSerch.Get();
-            List<string> ComPorts = new List<string>();
-            string Win32_SerialPortName;
             foreach (ManagementObject obj in ManObj)
             {
                 // Only adapters whose WMI Name starts with this prefix are listed. A null Name
                 // makes ToString throw, and that exception is not caught here.
                 if (obj["Name"].ToString().StartsWith("Silicon Labs CP210x"))
                 {
-                    Win32_SerialPortName = obj["Name"].ToString();
-
                     // The port name is the text between the first "(" and the first ")". For
                     // example, "... (COM3)" gives start 1 past "(", and count = end - start, so
                     // the result is "COM3". The name must contain "(" before ")". Without "(",
@@ -511,9 +507,7 @@ namespace CalneDor
                     int _start = obj["Name"].ToString().IndexOf("(") + 1;
                     int _end = obj["Name"].ToString().IndexOf(")");
                     int _count = _end - _start;
-                    string _result = obj["Name"].ToString().Substring(_start, _count);
-
-                    string result = _result;
+                    string result = obj["Name"].ToString().Substring(_start, _count);
 
                     // Two adapters reporting the same port name produce only one combo entry.
                     if (!cmbPort.Items.Contains(result))

@@ -123,10 +123,10 @@ namespace CalneDor
         private void autoTuneToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
-            ContextMenuStrip dataGrid = (ContextMenuStrip)tsmi.Owner;
-            DataGridView obj = (DataGridView)dataGrid.SourceControl;
+            ContextMenuStrip menu = (ContextMenuStrip)tsmi.Owner;
+            DataGridView grid = (DataGridView)menu.SourceControl;
 
-            AutoTuneWizard form = new AutoTuneWizard(obj);
+            AutoTuneWizard form = new AutoTuneWizard(grid);
             form.ShowDialog();
         }
 

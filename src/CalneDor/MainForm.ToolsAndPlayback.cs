@@ -28,8 +28,7 @@ namespace CalneDor
         {
             if (grid.Name == "dgFuel11Grid" || grid.Name == "dgFuel2Grid" || grid.Name == "dgFuel3Grid") // For Fuel
             {
-                String strCopiedText = Clipboard.GetText();
-                string[] lines = strCopiedText.Split('\n');
+                string[] lines = Clipboard.GetText().Split('\n');
                 int row = grid.CurrentCell.RowIndex;
                 int colStart = grid.CurrentCell.ColumnIndex;
                 foreach (string line in lines)
@@ -73,8 +72,7 @@ namespace CalneDor
                 // a copy from any other grid can.
                 if (!isFuelTab)
                 {
-                    String strCopiedText = Clipboard.GetText();
-                    string[] lines = strCopiedText.Split('\n');
+                    string[] lines = Clipboard.GetText().Split('\n');
                     int row = grid.CurrentCell.RowIndex;
                     int colStart = grid.CurrentCell.ColumnIndex;
                     foreach (string line in lines)
@@ -110,8 +108,7 @@ namespace CalneDor
         /// </summary>
         private static void doGridCopy(KeyEventArgs e, DataGridView grid)
         {
-            DataObject dataObj = grid.GetClipboardContent();
-            Clipboard.SetDataObject(dataObj);
+            Clipboard.SetDataObject(grid.GetClipboardContent());
             // Marks the key press as handled so the grid does not run its own Ctrl+C copy as well.
             e.Handled = true;
             if (grid.Name == "dgFuel11Grid" || grid.Name == "dgFuel2Grid" || grid.Name == "dgFuel3Grid")
@@ -151,43 +148,43 @@ namespace CalneDor
                         case HotKeyType.IncreasePercent:
                             foreach (DataGridViewCell dgvCell in dgvCells)
                             {
-                                decimal setValue;
+                                decimal cellValue;
                                 // Cells whose value does not parse as a decimal are left
                                 // untouched. This also applies to SetValue below, which only
                                 // overwrites cells that already hold a number.
-                                if (decimal.TryParse(dgvCell.Value.ToString(), out setValue))
-                                    dgvCell.Value = UIUtility.GetInstance().incPercent(setValue, this.hotkeyIncreaseDecreasePercent, isAllTemplates, UIUtility.GetInstance().getMaxValueForGrid(grid.Name), UIUtility.GetInstance().getMinValueForGrid(grid.Name));
+                                if (decimal.TryParse(dgvCell.Value.ToString(), out cellValue))
+                                    dgvCell.Value = UIUtility.GetInstance().incPercent(cellValue, this.hotkeyIncreaseDecreasePercent, isAllTemplates, UIUtility.GetInstance().getMaxValueForGrid(grid.Name), UIUtility.GetInstance().getMinValueForGrid(grid.Name));
                             }
                             break;
                         case HotKeyType.DecreasePercent:
                             foreach (DataGridViewCell dgvCell in dgvCells)
                             {
-                                decimal setValue;
-                                if (decimal.TryParse(dgvCell.Value.ToString(), out setValue))
-                                    dgvCell.Value = UIUtility.GetInstance().decPercent(setValue, this.hotkeyIncreaseDecreasePercent, isAllTemplates, UIUtility.GetInstance().getMaxValueForGrid(grid.Name), UIUtility.GetInstance().getMinValueForGrid(grid.Name));
+                                decimal cellValue;
+                                if (decimal.TryParse(dgvCell.Value.ToString(), out cellValue))
+                                    dgvCell.Value = UIUtility.GetInstance().decPercent(cellValue, this.hotkeyIncreaseDecreasePercent, isAllTemplates, UIUtility.GetInstance().getMaxValueForGrid(grid.Name), UIUtility.GetInstance().getMinValueForGrid(grid.Name));
                             }
                             break;
                         case HotKeyType.IncreaseValue:
                             foreach (DataGridViewCell dgvCell in dgvCells)
                             {
-                                decimal setValue;
-                                if (decimal.TryParse(dgvCell.Value.ToString(), out setValue))
-                                    dgvCell.Value = UIUtility.GetInstance().incVal(setValue, this.hotkeyIncreaseDecreaseValue, isAllTemplates, UIUtility.GetInstance().getMaxValueForGrid(grid.Name), UIUtility.GetInstance().getMinValueForGrid(grid.Name));
+                                decimal cellValue;
+                                if (decimal.TryParse(dgvCell.Value.ToString(), out cellValue))
+                                    dgvCell.Value = UIUtility.GetInstance().incVal(cellValue, this.hotkeyIncreaseDecreaseValue, isAllTemplates, UIUtility.GetInstance().getMaxValueForGrid(grid.Name), UIUtility.GetInstance().getMinValueForGrid(grid.Name));
                             }
                             break;
                         case HotKeyType.DecreaseValue:
                             foreach (DataGridViewCell dgvCell in dgvCells)
                             {
-                                decimal setValue;
-                                if (decimal.TryParse(dgvCell.Value.ToString(), out setValue))
-                                    dgvCell.Value = UIUtility.GetInstance().decVal(setValue, this.hotkeyIncreaseDecreaseValue, isAllTemplates, UIUtility.GetInstance().getMaxValueForGrid(grid.Name), UIUtility.GetInstance().getMinValueForGrid(grid.Name));
+                                decimal cellValue;
+                                if (decimal.TryParse(dgvCell.Value.ToString(), out cellValue))
+                                    dgvCell.Value = UIUtility.GetInstance().decVal(cellValue, this.hotkeyIncreaseDecreaseValue, isAllTemplates, UIUtility.GetInstance().getMaxValueForGrid(grid.Name), UIUtility.GetInstance().getMinValueForGrid(grid.Name));
                             }
                             break;
                         case HotKeyType.SetValue:
                             foreach (DataGridViewCell dgvCell in dgvCells)
                             {
-                                decimal setValue;
-                                if (decimal.TryParse(dgvCell.Value.ToString(), out setValue))
+                                decimal cellValue;
+                                if (decimal.TryParse(dgvCell.Value.ToString(), out cellValue))
                                     dgvCell.Value = UIUtility.GetInstance().setVal(this.hotkeySetValue, isAllTemplates, UIUtility.GetInstance().getMaxValueForGrid(grid.Name), UIUtility.GetInstance().getMinValueForGrid(grid.Name));
                             }
                             break;
@@ -253,9 +250,9 @@ namespace CalneDor
         /// Disables send, receive, burn and firmware upgrade while real-time reading runs, and
         /// enables them again when it stops.
         /// </summary>
-        private void setRealTimeButtonStatus(bool sentValue)
+        private void setRealTimeButtonStatus(bool realTimeRunning)
         {
-            if (sentValue)
+            if (realTimeRunning)
             {
                 toolSend.Enabled = false;
                 btnFirmwareUpgrade.Enabled = false;
@@ -604,17 +601,17 @@ namespace CalneDor
         /// </summary>
         private void toolStripMenuItemRD0901_Click_1(object sender, EventArgs e)
         {
-            configureTuningMode(0);
+            configureTuningMode((int)TuningMode.TUNING_MODE_RD0901_RD0601);
         }
 
         private void toolStripMenuItemR15_Click_1(object sender, EventArgs e)
         {
-            configureTuningMode(1);
+            configureTuningMode((int)TuningMode.TUNING_MODE_R15);
         }
 
         private void toolStripMenuItemEnfield_Click_1(object sender, EventArgs e)
         {
-            configureTuningMode(2);
+            configureTuningMode((int)TuningMode.TUNING_MODE_ENFIELD);
         }
 
         /// <summary>
@@ -670,12 +667,12 @@ namespace CalneDor
 
         private void powertuneToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
-            configureTuningMode(3);
+            configureTuningMode((int)TuningMode.TUNING_MODE_Powertune);
         }
 
         private void toolStripMenuItemDuke_Click_1(object sender, EventArgs e)
         {
-            configureTuningMode(4);
+            configureTuningMode((int)TuningMode.TUNING_MODE_KTM_Duke);
         }
 
         /// <summary>
@@ -698,7 +695,7 @@ namespace CalneDor
                 }
                 else
                 {
-                    mm = mm + 1; ;
+                    mm = mm + 1;
                     ms = 0;
                     ss = 0;
                 }
@@ -706,13 +703,11 @@ namespace CalneDor
                 // two digits.
                 if (ms < 10)
                 {
-                    String AA = mm.ToString() + " : " + ss.ToString() + " : " + "0" + ms.ToString();
-                    txtRecord.Text = AA;
+                    txtRecord.Text = mm.ToString() + " : " + ss.ToString() + " : " + "0" + ms.ToString();
                 }
                 if (ms == 10)
                 {
-                    String AB = mm.ToString() + " : " + ss.ToString() + " : " + ms.ToString();
-                    txtRecord.Text = AB;
+                    txtRecord.Text = mm.ToString() + " : " + ss.ToString() + " : " + ms.ToString();
                 }
                 // Saves the recorded length so playback can count down from it and the counter can
                 // be reset after playback.
@@ -736,19 +731,17 @@ namespace CalneDor
                 }
                 else if (mm > 0)
                 {
-                    mm = mm - 1; ;
+                    mm = mm - 1;
                     ms = 10;
                     ss = 59;
                 }
                 if (ms < 10)
                 {
-                    String AA = mm.ToString() + " : " + ss.ToString() + " : " + "0" + ms.ToString();
-                    txtRecord.Text = AA;
+                    txtRecord.Text = mm.ToString() + " : " + ss.ToString() + " : " + "0" + ms.ToString();
                 }
                 if (ms == 10)
                 {
-                    String AB = mm.ToString() + " : " + ss.ToString() + " : " + ms.ToString();
-                    txtRecord.Text = AB;
+                    txtRecord.Text = mm.ToString() + " : " + ss.ToString() + " : " + ms.ToString();
                 }
                 // At zero, the timer stops and the mode returns to live data. ms, ss and mm are
                 // then reloaded from MS, SS and MM so the next Play starts again from the full
@@ -796,74 +789,73 @@ namespace CalneDor
 
             if (file_open.ShowDialog() == DialogResult.OK)
             {
-                string Read_file_path = file_open.FileName;
-                string ALL_TEXT = File.ReadAllText(Read_file_path);
+                string ALL_TEXT = File.ReadAllText(file_open.FileName);
                 blnReal = false;
                 blnPlay = false;
                 blnPlayStored = true;
                 blnRecord = false;
 
-                string[] splitter = ALL_TEXT.Split('$');
+                string[] records = ALL_TEXT.Split('$');
 
 
                 // Each record needs at least 48 integer fields in this fixed order: fields 0-19
                 // are the lab values, and 20-47 are the engine values and positions.
                 // Convert.ToInt32 throws on a missing or non-numeric field, and records read
                 // before that point stay queued.
-                foreach (string str in splitter)
+                foreach (string record in records)
                 {
-                    string[] splitterComma = str.Split(',');
+                    string[] fields = record.Split(',');
                     RealTimeData data = new RealTimeData();
-                    data.labRPM = Convert.ToInt32(splitterComma[0]);
-                    data.labIPW = Convert.ToInt32(splitterComma[1]);
-                    data.labStdAct = Convert.ToInt32(splitterComma[2]);
-                    data.labDutyStock = Convert.ToInt32(splitterComma[3]);
-                    data.labDutyPT = Convert.ToInt32(splitterComma[4]);
-                    data.labLambda = Convert.ToInt32(splitterComma[5]);
-                    data.labMagPr = Convert.ToInt32(splitterComma[6]);
-                    data.labThrPos = Convert.ToInt32(splitterComma[7]);
-                    data.labIAE = Convert.ToInt32(splitterComma[8]);
-                    data.labIndRPM = Convert.ToInt32(splitterComma[9]);
-                    data.labIndLoad = Convert.ToInt32(splitterComma[10]);
-                    data.labIgnBase = Convert.ToInt32(splitterComma[11]);
-                    data.labInjBase = Convert.ToInt32(splitterComma[12]);
-                    data.labFuelCutLim = Convert.ToInt32(splitterComma[13]);
-                    data.labLimMod = Convert.ToInt32(splitterComma[14]);
-                    data.labIndECT = Convert.ToInt32(splitterComma[15]);
-                    data.labIndIAT = Convert.ToInt32(splitterComma[16]);
-                    data.labIndAE = Convert.ToInt32(splitterComma[17]);
-                    data.labIndBatt = Convert.ToInt32(splitterComma[18]);
-                    data.labIndAlt = Convert.ToInt32(splitterComma[19]);
+                    data.labRPM = Convert.ToInt32(fields[0]);
+                    data.labIPW = Convert.ToInt32(fields[1]);
+                    data.labStdAct = Convert.ToInt32(fields[2]);
+                    data.labDutyStock = Convert.ToInt32(fields[3]);
+                    data.labDutyPT = Convert.ToInt32(fields[4]);
+                    data.labLambda = Convert.ToInt32(fields[5]);
+                    data.labMagPr = Convert.ToInt32(fields[6]);
+                    data.labThrPos = Convert.ToInt32(fields[7]);
+                    data.labIAE = Convert.ToInt32(fields[8]);
+                    data.labIndRPM = Convert.ToInt32(fields[9]);
+                    data.labIndLoad = Convert.ToInt32(fields[10]);
+                    data.labIgnBase = Convert.ToInt32(fields[11]);
+                    data.labInjBase = Convert.ToInt32(fields[12]);
+                    data.labFuelCutLim = Convert.ToInt32(fields[13]);
+                    data.labLimMod = Convert.ToInt32(fields[14]);
+                    data.labIndECT = Convert.ToInt32(fields[15]);
+                    data.labIndIAT = Convert.ToInt32(fields[16]);
+                    data.labIndAE = Convert.ToInt32(fields[17]);
+                    data.labIndBatt = Convert.ToInt32(fields[18]);
+                    data.labIndAlt = Convert.ToInt32(fields[19]);
 
 
-                    data.Rpm = Convert.ToInt32(splitterComma[20]);
-                    data.Dummy1 = Convert.ToInt32(splitterComma[21]);
-                    data.InjectionCorrected = Convert.ToInt32(splitterComma[22]);
-                    data.InjectionCorrectedForGraph = Convert.ToInt32(splitterComma[23]);
-                    data.Dummy2 = Convert.ToInt32(splitterComma[24]);
-                    data.IgnitionFinal = Convert.ToInt32(splitterComma[25]);
-                    data.IgnitionFinalForGraph = Convert.ToInt32(splitterComma[26]);
-                    data.AirTemp = Convert.ToInt32(splitterComma[27]);
-                    data.AirTempForGraph = Convert.ToInt32(splitterComma[28]);
-                    data.EngineTemp = Convert.ToInt32(splitterComma[29]);
-                    data.EngineTempForGraph = Convert.ToInt32(splitterComma[30]);
-                    data.Dummy3 = Convert.ToInt32(splitterComma[31]);
-                    data.Map = Convert.ToInt32(splitterComma[32]);
-                    data.MapForGraph = Convert.ToInt32(splitterComma[33]);
-                    data.Tps = Convert.ToInt32(splitterComma[34]);
-                    data.TpsForGraph = Convert.ToInt32(splitterComma[35]);
-                    data.Dummy4 = Convert.ToInt32(splitterComma[36]);
-                    data.MapPositionX = Convert.ToInt32(splitterComma[37]);
-                    data.MapPositionY = Convert.ToInt32(splitterComma[38]);
-                    data.Dummy5 = Convert.ToInt32(splitterComma[39]);
-                    data.Dummy6 = Convert.ToInt32(splitterComma[40]);
-                    data.Dummy7 = Convert.ToInt32(splitterComma[41]);
-                    data.Dummy8 = Convert.ToInt32(splitterComma[42]);
-                    data.CoolantTempPos = Convert.ToInt32(splitterComma[43]);
-                    data.AirTempPos = Convert.ToInt32(splitterComma[44]);
-                    data.AccelerationEnrichPos = Convert.ToInt32(splitterComma[45]);
-                    data.BatteryPos = Convert.ToInt32(splitterComma[46]);
-                    data.AltitudePos = Convert.ToInt32(splitterComma[47]);
+                    data.Rpm = Convert.ToInt32(fields[20]);
+                    data.Dummy1 = Convert.ToInt32(fields[21]);
+                    data.InjectionCorrected = Convert.ToInt32(fields[22]);
+                    data.InjectionCorrectedForGraph = Convert.ToInt32(fields[23]);
+                    data.Dummy2 = Convert.ToInt32(fields[24]);
+                    data.IgnitionFinal = Convert.ToInt32(fields[25]);
+                    data.IgnitionFinalForGraph = Convert.ToInt32(fields[26]);
+                    data.AirTemp = Convert.ToInt32(fields[27]);
+                    data.AirTempForGraph = Convert.ToInt32(fields[28]);
+                    data.EngineTemp = Convert.ToInt32(fields[29]);
+                    data.EngineTempForGraph = Convert.ToInt32(fields[30]);
+                    data.Dummy3 = Convert.ToInt32(fields[31]);
+                    data.Map = Convert.ToInt32(fields[32]);
+                    data.MapForGraph = Convert.ToInt32(fields[33]);
+                    data.Tps = Convert.ToInt32(fields[34]);
+                    data.TpsForGraph = Convert.ToInt32(fields[35]);
+                    data.Dummy4 = Convert.ToInt32(fields[36]);
+                    data.MapPositionX = Convert.ToInt32(fields[37]);
+                    data.MapPositionY = Convert.ToInt32(fields[38]);
+                    data.Dummy5 = Convert.ToInt32(fields[39]);
+                    data.Dummy6 = Convert.ToInt32(fields[40]);
+                    data.Dummy7 = Convert.ToInt32(fields[41]);
+                    data.Dummy8 = Convert.ToInt32(fields[42]);
+                    data.CoolantTempPos = Convert.ToInt32(fields[43]);
+                    data.AirTempPos = Convert.ToInt32(fields[44]);
+                    data.AccelerationEnrichPos = Convert.ToInt32(fields[45]);
+                    data.BatteryPos = Convert.ToInt32(fields[46]);
+                    data.AltitudePos = Convert.ToInt32(fields[47]);
                     GatRealData.Enqueue(data);
 
                 }
