@@ -656,12 +656,10 @@ namespace CalneDor
                         if (readData.LimiterMode == 0)
                         {
                             this.setStatusBarMsg("ECU Locked", false);
-                            // The warning runs on its own STA thread so the dialog can show
-                            // without blocking this method; a dialog box needs a single-threaded
-                            // apartment, and the thread must be set to STA before Start.
-                            Thread msgThread = new Thread(new ThreadStart(ShowWarnDialog));
-                            msgThread.SetApartmentState(ApartmentState.STA);
-                            msgThread.Start();
+                            // The warning is posted to the window's thread so the dialog shows
+                            // without blocking this method; a dialog on a UI thread of its own
+                            // can take the window's X events under Mono and freeze it.
+                            BeginInvoke(new ThreadStart(ShowWarnDialog));
                         }
                     }
                     catch (Exception lockEx)
