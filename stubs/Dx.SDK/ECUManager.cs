@@ -29,9 +29,10 @@
 //
 // Threads: each request returns at once. A link thread per open port sends the requests one at a
 // time and polls real time every 100 ms in between; a reader thread per port collects reply
-// frames; one dispatcher thread calls the handlers in order. No reply within the timeout (2 s,
-// programming 10 s) or a broken port publishes SDK_ERROR with a message and a failed reply on the
-// request's own topic.
+// frames; one dispatcher thread calls the handlers in order. A port that cannot be opened or no
+// reply within the timeout (2 s, programming 10 s) publishes SDK_ERROR with a message; a port that
+// was open and broke (device gone, cable pulled) publishes CONNECTION_ERROR with a message, once.
+// Either way a request in flight gets a failed reply on its own topic.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -479,12 +480,9 @@ namespace Dx.SDK
                     closed = true;
                     if (request != null)
                     {
-                        owner.Fail(request, message);
+                        request.Done(null);
                     }
-                    else
-                    {
-                        owner.Publish("SDK_ERROR", message);
-                    }
+                    owner.Publish("CONNECTION_ERROR", message);
                 }
             }
 
